@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using ControlCameraStabilization.Model;
+
+namespace ControlCameraStabilization.Skins
+{
+    public static class TemporaryObject
+    {
+        /// <summary>
+        /// Builds one MetroColor per key in Skins/ColorDictionary.xaml, named by that key. An entry
+        /// that is not a Brush gets a null brush.
+        /// </summary>
+        public static List<MetroColor> CreateColorList()
+        {
+            List<MetroColor> colorList = new List<MetroColor>();
+            ResourceDictionary colorDictionary = new ResourceDictionary() { Source = new Uri("Skins/ColorDictionary.xaml", UriKind.RelativeOrAbsolute) };
+
+            foreach (var value in colorDictionary.Keys.AsQueryable())
+            {
+
+                Brush colorBrush = colorDictionary[value] as Brush;
+                colorList.Add(new MetroColor(value.ToString(), colorBrush));
+
+            }
+
+            return colorList;
+        }
+
+    }
+}
