@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Windows;
-using ControlCameraStabilization.Maxima;
 
 namespace ControlCameraStabilization.Model
 {

@@ -1,6 +1,5 @@
 using System;
 using ControlCameraStabilization.ViewModel;
-using ControlCameraStabilization.Common;
 using GalaSoft.MvvmLight.Messaging;
 using System.Xml.Serialization;
 using System.Windows;

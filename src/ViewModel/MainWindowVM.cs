@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using System.Windows;
 using ControlCameraStabilization.Model;
+using COMConnection = ControlCameraStabilization.Model.COMConnection;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -314,7 +315,7 @@ namespace ControlCameraStabilization.ViewModel
       #region The functionality of the device
       Available = true;
       PanAvailable = true;
-      if (GlobalSettings.CurrentZenviTiaMode == GlobalSettings.ZenviTiaMode.Standard)
+      if (GlobalSettings.CurrentZenviTiaMode == GlobalSettings.ZenviTiaMode.Control)
       {
         IsConfigMode = false;
       }

@@ -5,7 +5,7 @@ using ControlCameraStabilization.Design;
 using ControlCameraStabilization.Model;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace ControlCameraStabilization.ViewModel
 {
