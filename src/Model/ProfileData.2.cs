@@ -8,6 +8,19 @@ namespace ControlCameraStabilization.Model
     public partial class ProfileData : BaseClass, IXmlSerializable
     {
         /// <summary>
+        /// A plain int like the roll maximum. Setting it also announces ENCODE_LIMIT_MIN_ROLL_CALC.
+        /// </summary>
+        public int FRAME_CAM_ANGLE_MIN_ROLL
+        {
+            get { return _FRAME_CAM_ANGLE_MIN_ROLL; }
+            set
+            {
+                _FRAME_CAM_ANGLE_MIN_ROLL = value;
+                NotifyPropertyChanged(() => FRAME_CAM_ANGLE_MIN_ROLL);
+                NotifyPropertyChanged(() => ENCODE_LIMIT_MIN_ROLL_CALC);
+            }
+        }
+        /// <summary>
         /// Nullable so a profile can hold no minimum pitch angle. Setting it also announces
         /// ENCODE_LIMIT_MIN_PITCH_CALC, so bindings that show the derived limit refresh whenever
         /// this input changes.
@@ -38,8 +51,8 @@ namespace ControlCameraStabilization.Model
             }
         }
         /// <summary>
-        /// Unlike the other angle limits this one is a plain int, so it can never be null and
-        /// defaults to 0. Setting it also announces ENCODE_LIMIT_MAX_ROLL_CALC.
+        /// Like the roll minimum and unlike the other angle limits this one is a plain int, so it
+        /// can never be null and defaults to 0. Setting it also announces ENCODE_LIMIT_MAX_ROLL_CALC.
         /// </summary>
         public int FRAME_CAM_ANGLE_MAX_ROLL
         {
