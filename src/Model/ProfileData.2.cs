@@ -419,12 +419,12 @@ namespace ControlCameraStabilization.Model
             clone.IMU_ORIENTATION_CORR_YAW = this.IMU_ORIENTATION_CORR_YAW;
             clone.TIMELAPSE_TIME_MS = this.TIMELAPSE_TIME_MS;
             
-            // Copies exactly 95 bytes of RESERVED into the clone's existing array rather than
-            // assigning the reference, so the two profiles never share one buffer. Both arrays
-            // must already exist and hold at least 95 bytes; a null array throws
-            // ArgumentNullException and a shorter one throws ArgumentException, leaving the clone
-            // half built.
-            Buffer.BlockCopy(this.RESERVED, 0, clone.RESERVED, 0, 95);            
+            // Copies all 95 ints of RESERVED (Buffer.BlockCopy counts bytes) into the clone's
+            // existing array rather than assigning the reference, so the two profiles never share
+            // one buffer. Both arrays must already exist and hold at least 95 ints; a null array
+            // throws ArgumentNullException and a shorter one throws ArgumentException, leaving the
+            // clone half built.
+            Buffer.BlockCopy(this.RESERVED, 0, clone.RESERVED, 0, 95 * sizeof(int));            
             // Copied after the angle limits, so anything read while those setters run still sees
             // the clone's initial value of this flag, not the source's.
             clone.IsFrameCamAngleCoreVersion = this.IsFrameCamAngleCoreVersion;

@@ -280,13 +280,13 @@ namespace ControlCameraStabilization.Model
             IMU_ORIENTATION_CORR_PITCH = SourceProfileData.IMU_ORIENTATION_CORR_PITCH;
             IMU_ORIENTATION_CORR_YAW = SourceProfileData.IMU_ORIENTATION_CORR_YAW;
             TIMELAPSE_TIME_MS = SourceProfileData.TIMELAPSE_TIME_MS;
-            // Copies 95 bytes from the start of the source's RESERVED array into this profile's
-            // existing RESERVED array. Buffer.BlockCopy counts bytes, not elements, so 95 matches
-            // the element count only if RESERVED is a byte array. Both arrays must be non-null and
-            // at least 95 bytes long, or the call throws. An exception here leaves all earlier
-            // assignments already applied and skips the last one. The target keeps its own array
-            // instance, so later edits to the source's RESERVED do not show up here.
-            Buffer.BlockCopy(SourceProfileData.RESERVED, 0, RESERVED, 0, 95);
+            // Copies all 95 ints of the source's RESERVED array into this profile's existing
+            // RESERVED array. Buffer.BlockCopy counts bytes, not elements, hence 95 * sizeof(int).
+            // Both arrays must be non-null and hold at least 95 ints, or the call throws. An
+            // exception here leaves all earlier assignments already applied and skips the last
+            // one. The target keeps its own array instance, so later edits to the source's
+            // RESERVED do not show up here.
+            Buffer.BlockCopy(SourceProfileData.RESERVED, 0, RESERVED, 0, 95 * sizeof(int));
 
             // Copied last, after the RESERVED block. An exception from BlockCopy therefore leaves
             // this flag with its old value while everything above it has already changed.
