@@ -50,6 +50,8 @@ namespace ControlCameraStabilization.Model.COMConnection
         CMD_CALIB_ACC       =65, //(const uint8_t)
         CMD_CALIB_GYRO      =103, //(const uint8_t)
 
+        CMD_MOTORS_ON_OFF   =77, //(const uint8_t), 1 on, 0 off
+
         CMD_REALTIME_DATA_3    =23, //(const uint8_t)
 
         CMD_SELECT_IMU_3    =24, //(const uint8_t)

@@ -1,0 +1,549 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using ControlCameraStabilization.Model.COMConnection;
+
+namespace ControlCameraStabilization.Model
+{
+    /// <summary>
+    /// The program's link to the board over a serial port (115200 baud, 8N1). Every call sends,
+    /// waits up to TIMEOUT for the reply and calls its callback before it returns. A board that
+    /// does not answer in time closes the port and raises DeviceNotResponde with the sender true.
+    ///
+    /// Frame: start, id, payload length, (id + length) mod 256, payload, (sum of payload) mod 256.
+    /// The core board's frames start with '>' (0x3E) and carry an EnumCommand; the management
+    /// controller's start with '$' (0x24) and carry a MAXIMA_CMD, answered by request + 0x40 with
+    /// a STATUS_CODE byte ahead of the data. Numbers are little-endian; p = profile 0-4.
+    ///
+    /// Core board (request -> reply; CMD_CONFIRM [command] acknowledges, CMD_ERROR [STATUS_CODE]
+    /// refuses):
+    ///   CMD_BOARD_INFO               -> [board version x10 u8][FRW_EXTRA_ID u32]
+    ///   CMD_READ_PROFILE_NAMES       -> five names, 16 ASCII bytes each
+    ///   CMD_READ_PARAMS [p]          -> [p][current profile][profile block]
+    ///   CMD_READ_PARAMS_EXT / _EXT2 / _3 [p] -> [p][filter / sensor / device block]
+    ///   CMD_WRITE_PARAMS / _EXT / _EXT2 / _3 [p][block] -> CMD_CONFIRM; writing the profile
+    ///                                   block makes p the current profile
+    ///   CMD_SELECT_IMU_3 [imu]; CMD_CALIB_ACC, CMD_CALIB_GYRO [imu][action] -> CMD_CONFIRM
+    ///                                   (imu 1 camera, 2 frame; action 1 calibrate, 6 restore)
+    ///   CMD_ENCODERS_CALIB_OFFSET_4 (zero), CMD_ENCODERS_CALIB_FLD_OFFSET_4 (EFO) -> CMD_CONFIRM
+    ///                                   at once; the board calibrates on its own
+    ///   MD_CALIB_INFO                -> [running u8][roll, tilt, pan offsets i16] of the last
+    ///                                   encoder calibration
+    ///   CMD_REALTIME_DATA_3          -> [motors on u8][battery u16, 0.01 V]
+    ///   CMD_GET_ANGLES_EXT           -> [roll, pitch, yaw stator-rotor angles i16, 0.01 deg]
+    ///   CMD_DEBUG_VARS_3             -> [roll, pitch, yaw raw encoders u16]
+    ///   CMD_MOTORS_ON_OFF [on u8]    -> CMD_CONFIRM
+    ///   CMD_CALIB_COGGING [1 calibrate, 0 delete][tilt range i16][pan range i16] -> CMD_CONFIRM
+    /// Management controller (request -> data after the status byte):
+    ///   GET_DEVICE_INFO              -> [firmware u16, 216 = V 02.16][hardware x10 u8]
+    ///                                   [MCU id u32][USB status u16, 0 = core on USB]
+    ///   GET_PRODUCTION_DATA          -> [serial, 16 ASCII][year u16][month u8][day u8];
+    ///                                   _2 (firmware 215 and later) adds [DEVICE_TYPE u8]
+    ///   SET_USB_MODE [USB_MODE]; SET_EEPROM_MODE [EEPROM_MODE] (writes need it unlocked)
+    ///   READ_EEPROM [EEPROM chip][address u16][count u8] -> bytes
+    ///   WRITE_EEPROM [EEPROM chip][address u16][bytes]
+    ///   BACKUP_EEPROM (U7 to U27), RESTORE_EEPROM (U27 to U7)
+    ///   START_UPDATE [offset u32][bytes of the firmware file]; an empty piece ends the file,
+    ///                                   and the board then installs it or refuses it
+    /// Files: an EEPROM image is FILE_TYPE_EEPROM_STM32_U7 and the 0x8000 bytes of U7; a firmware
+    /// file is its FILE_TYPES kind (0x81 core, 0x82 management controller), the DEVICE_TYPE it is
+    /// built for, its version u32 and the image.
+    /// </summary>
+    public class DataService
+    {
+        #region Fields
+        const byte CORE_START = 0x3E;
+        const byte MAXIMA_START = 0x24;
+        const int TIMEOUT = 1000;
+        const int PAGE = 128;
+        const int EEPROM_SIZE = (int)EEPROM_ALL_BYTES.EEPROM_STM32_U7;
+
+        private SerialPort _port;
+        private bool _CalibrationZeroEFOCompleted = true;
+        private EnumCommand _calibration;
+        private int[] _efo = new int[3];
+        private int[] _zero = new int[3];
+        #endregion
+
+        #region Properties
+        public int INTERVALTIME { get; set; }
+        public int INTERVALTIME_ANGLE { get; set; }
+        public int INTERVALTIME_DEBUGENV3 { get; set; }
+
+        /// <summary>
+        /// A poll made while its switch is off is dropped without an answer, so that it cannot
+        /// come between the frames of a longer job.
+        /// </summary>
+        public bool READ_REALTIME { get; set; }
+        public bool READ_REALANGLES { get; set; }
+        public bool READ_DEBUGENV3 { get; set; }
+
+        /// <summary>
+        /// While an encoder calibration runs, each read asks the board whether it has finished,
+        /// and takes the offsets it reports once it has.
+        /// </summary>
+        public bool CalibrationZeroEFOCompleted
+        {
+            get
+            {
+                if (!_CalibrationZeroEFOCompleted && _port != null)
+                {
+                    try
+                    {
+                        byte[] info = Core(EnumCommand.MD_CALIB_INFO, EnumCommand.MD_CALIB_INFO);
+                        if (info[0] == 0)
+                        {
+                            int[] offsets = _calibration == EnumCommand.CMD_ENCODERS_CALIB_FLD_OFFSET_4 ? _efo : _zero;
+                            for (int i = 0; i < 3; i++)
+                                offsets[i] = BitConverter.ToInt16(info, 1 + 2 * i);
+                            _CalibrationZeroEFOCompleted = true;
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // A board that is gone has been reported through DeviceNotResponde.
+                    }
+                }
+                return _CalibrationZeroEFOCompleted;
+            }
+            set { _CalibrationZeroEFOCompleted = value; }
+        }
+
+        public event EventHandler DeviceNotResponde;
+        #endregion
+
+        #region Constructor
+        public DataService()
+        {
+            INTERVALTIME = 500;
+            INTERVALTIME_ANGLE = 200;
+            INTERVALTIME_DEBUGENV3 = 500;
+        }
+        #endregion
+
+        #region Connection
+        public void GetData(Action<List<string>, Exception> callback)
+        {
+            Run(callback, () => SerialPort.GetPortNames().ToList());
+        }
+
+        public void Open(string port_name, Action<bool, Exception> callback)
+        {
+            Close((result, error) => { });
+            try
+            {
+                SerialPort port = new SerialPort(port_name, 115200, Parity.None, 8, StopBits.One);
+                port.Open();
+                _port = port;
+            }
+            catch (Exception)
+            {
+                callback(false, null);
+                return;
+            }
+            callback(true, null);
+        }
+
+        public void Close(Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                if (_port != null)
+                    _port.Close();
+                _port = null;
+                return true;
+            });
+        }
+        #endregion
+
+        #region Board information
+        public void GetDeviceInfo(Action<BoardInfo, Exception> callback)
+        {
+            Run(callback, ReadBoardInfo);
+        }
+
+        private BoardInfo ReadBoardInfo()
+        {
+            BoardInfo info = new BoardInfo();
+            byte[] core = Core(EnumCommand.CMD_BOARD_INFO, EnumCommand.CMD_BOARD_INFO);
+            info.BOARD_VER = string.Format("{0}.{1}", core[0] / 10, core[0] % 10);
+            info.FRW_EXTRA_ID_NUMBER = BitConverter.ToUInt32(core, 1);
+            info.FRW_EXTRA_ID = info.FRW_EXTRA_ID_NUMBER.ToString();
+
+            byte[] device = Maxima(MAXIMA_CMD.CMD_ID_REQ_GET_DEVICE_INFO);
+            ushort firmware = BitConverter.ToUInt16(device, 0);
+            info.FIRMWARE_VER_NUMBER = firmware;
+            info.FIRMWARE_VER = string.Format("V {0:00}.{1:00}", firmware / 100, firmware % 100);
+            info.HARDWARE_VER = string.Format("HW {0}.{1}", device[2] / 10, device[2] % 10);
+            info.MCU_ID = BitConverter.ToInt32(device, 3);
+            info.USB_STATUS = BitConverter.ToUInt16(device, 7);
+
+            // The firmware version chooses the production data command, by its acknowledgement.
+            byte[] production = Maxima(info.ControlVersion() - 0x40);
+            info.SERIAL_NUMBER = Encoding.ASCII.GetString(production, 0, 16).TrimEnd('\0');
+            info.PRODUTION_DATE = string.Format("{0:0000}-{1:00}-{2:00}", BitConverter.ToUInt16(production, 16), production[18], production[19]);
+            if (production.Length > 20)
+            {
+                info.DeviceType = (DEVICE_TYPE)production[20];
+                info.HardwareType = info.DeviceType.ToString();
+            }
+            return info;
+        }
+        #endregion
+
+        #region Real-time data
+        public void ReadRealTimeData(Action<RealData, Exception> callback)
+        {
+            if (!READ_REALTIME)
+                return;
+            Run(callback, () =>
+            {
+                byte[] data = Core(EnumCommand.CMD_REALTIME_DATA_3, EnumCommand.CMD_REALTIME_DATA_3);
+                return new RealData { MotorsTurnedON = data[0] != 0, BAT_LEVEL = BitConverter.ToUInt16(data, 1) / 100m };
+            });
+        }
+
+        public void ReadRealAngles(Action<RealData, Exception> callback)
+        {
+            if (!READ_REALANGLES)
+                return;
+            Run(callback, () =>
+            {
+                byte[] data = Core(EnumCommand.CMD_GET_ANGLES_EXT, EnumCommand.CMD_GET_ANGLES_EXT);
+                return new RealData
+                {
+                    STATOR_ROTOR_ANGLE_ROLL = BitConverter.ToInt16(data, 0) / 100m,
+                    STATOR_ROTOR_ANGLE_PITCH = BitConverter.ToInt16(data, 2) / 100m,
+                    STATOR_ROTOR_ANGLE_YAW = BitConverter.ToInt16(data, 4) / 100m,
+                };
+            });
+        }
+
+        public void ReadDebugEnv3(Action<RealData, Exception> callback)
+        {
+            if (!READ_DEBUGENV3)
+                return;
+            Run(callback, () =>
+            {
+                byte[] data = Core(EnumCommand.CMD_DEBUG_VARS_3, EnumCommand.CMD_DEBUG_VARS_3);
+                return new RealData
+                {
+                    ENC_RAW_R = BitConverter.ToUInt16(data, 0),
+                    ENC_RAW_P = BitConverter.ToUInt16(data, 2),
+                    ENC_RAW_Y = BitConverter.ToUInt16(data, 4),
+                };
+            });
+        }
+        #endregion
+
+        #region Sensors and calibration
+        public void SelectIMU(int imu, Action<bool, Exception> callback)
+        {
+            Run(callback, () => Confirm(EnumCommand.CMD_SELECT_IMU_3, (byte)imu));
+        }
+
+        public void CalibrationACC(int IMU_IDX, int ACTION, Action<bool, Exception> callback)
+        {
+            Run(callback, () => Confirm(EnumCommand.CMD_CALIB_ACC, (byte)IMU_IDX, (byte)ACTION));
+        }
+
+        public void CalibrationGYRO(int IMU_IDX, int ACTION, Action<bool, Exception> callback)
+        {
+            Run(callback, () => Confirm(EnumCommand.CMD_CALIB_GYRO, (byte)IMU_IDX, (byte)ACTION));
+        }
+
+        /// <summary>
+        /// Restores both sensors of the camera IMU, and of the frame IMU when it is in use.
+        /// </summary>
+        public void RestoreAllAccGyro(bool FrameIMU, Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                for (byte imu = 1; imu <= (FrameIMU ? 2 : 1); imu++)
+                {
+                    Confirm(EnumCommand.CMD_CALIB_ACC, imu, 6);
+                    Confirm(EnumCommand.CMD_CALIB_GYRO, imu, 6);
+                }
+                return true;
+            });
+        }
+
+        public void CalibrateEFO(Action<bool, Exception> callback)
+        {
+            Run(callback, () => StartEncoderCalibration(EnumCommand.CMD_ENCODERS_CALIB_FLD_OFFSET_4));
+        }
+
+        public void CalibrateZero(Action<bool, Exception> callback)
+        {
+            Run(callback, () => StartEncoderCalibration(EnumCommand.CMD_ENCODERS_CALIB_OFFSET_4));
+        }
+
+        private bool StartEncoderCalibration(EnumCommand command)
+        {
+            Confirm(command);
+            _calibration = command;
+            _CalibrationZeroEFOCompleted = false;
+            return true;
+        }
+
+        public void GetEFOValues(ref int roll, ref int tilt, ref int pan)
+        {
+            roll = _efo[0];
+            tilt = _efo[1];
+            pan = _efo[2];
+        }
+
+        public void GetZeroValues(ref int roll, ref int tilt, ref int pan)
+        {
+            roll = _zero[0];
+            tilt = _zero[1];
+            pan = _zero[2];
+        }
+        #endregion
+
+        #region Motors
+        public void TurnOnOffMotors(bool IsON, Action<bool, Exception> callback)
+        {
+            Run(callback, () => Confirm(EnumCommand.CMD_MOTORS_ON_OFF, (byte)(IsON ? 1 : 0)));
+        }
+
+        public void CalibrateMotors(int tiltRangeAngle, int panRangeAngle, Action<bool, Exception> callback)
+        {
+            Run(callback, () => Confirm(EnumCommand.CMD_CALIB_COGGING, Cogging(1, tiltRangeAngle, panRangeAngle)));
+        }
+
+        public void DeleteMotorCalibration(int tiltRangeAngle, int panRangeAngle, Action<bool, Exception> callback)
+        {
+            Run(callback, () => Confirm(EnumCommand.CMD_CALIB_COGGING, Cogging(0, tiltRangeAngle, panRangeAngle)));
+        }
+
+        private static byte[] Cogging(byte action, int tiltRangeAngle, int panRangeAngle)
+        {
+            return new[] { action }.Concat(BitConverter.GetBytes((short)tiltRangeAngle)).Concat(BitConverter.GetBytes((short)panRangeAngle)).ToArray();
+        }
+
+        public void CMD_ID_REQ_SET_USB_MODE_STM32(Action<bool, Exception> callback)
+        {
+            Run(callback, () => Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_USB_MODE, (byte)USB_MODE.USB_MODE_STM32) != null);
+        }
+        #endregion
+
+        #region EEPROM
+        public void READ_EEPROM_FILE(string eeprom_path, Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                List<byte> file = new List<byte> { (byte)FILE_TYPES.FILE_TYPE_EEPROM_STM32_U7 };
+                for (int address = 0; address < EEPROM_SIZE; address += PAGE)
+                    file.AddRange(Maxima(MAXIMA_CMD.CMD_ID_REQ_READ_EEPROM, Page(address, new byte[] { PAGE })));
+                File.WriteAllBytes(eeprom_path, file.ToArray());
+                return true;
+            });
+        }
+
+        public void WRITE_EEPROM_FILE(string eeprom_path, Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                byte[] file = File.ReadAllBytes(eeprom_path);
+                if (file.Length != 1 + EEPROM_SIZE || file[0] != (byte)FILE_TYPES.FILE_TYPE_EEPROM_STM32_U7)
+                    throw new InvalidDataException(string.Format("{0} is not an EEPROM image of the board.", Path.GetFileName(eeprom_path)));
+                return WriteEeprom(Pages(file.Skip(1).ToArray()));
+            });
+        }
+
+        /// <summary>
+        /// Writes a whole U7 image, page by page.
+        /// </summary>
+        public void WRITE_EEPROM(byte[] eeprom, Action<bool, Exception> callback)
+        {
+            Run(callback, () => WriteEeprom(Pages(eeprom)));
+        }
+
+        /// <summary>
+        /// Writes one page as CMD_ID_REQ_WRITE_EEPROM carries it: chip, address, bytes.
+        /// </summary>
+        public void WRITE_EEPROM_PAGE(byte[] eeprom_page, Action<bool, Exception> callback)
+        {
+            Run(callback, () => WriteEeprom(new[] { eeprom_page }));
+        }
+
+        public void BACKUP_EEPROM_U7_TO_U27(Action<bool, Exception> callback)
+        {
+            Run(callback, () => Maxima(MAXIMA_CMD.CMD_ID_REQ_BACKUP_EEPROM) != null);
+        }
+
+        public void RESTORE_EEPROM_U7_FROM_U27(Action<bool, Exception> callback)
+        {
+            Run(callback, () => Maxima(MAXIMA_CMD.CMD_ID_REQ_RESTORE_EEPROM) != null);
+        }
+
+        private bool WriteEeprom(IEnumerable<byte[]> pages)
+        {
+            Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_EEPROM_MODE, (byte)EEPROM_MODE.EEPROM_MODE_UNLOCK);
+            foreach (byte[] page in pages)
+                Maxima(MAXIMA_CMD.CMD_ID_REQ_WRITE_EEPROM, page);
+            Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_EEPROM_MODE, (byte)EEPROM_MODE.EEPROM_MODE_LOCK);
+            return true;
+        }
+
+        private static IEnumerable<byte[]> Pages(byte[] image)
+        {
+            for (int address = 0; address < image.Length; address += PAGE)
+                yield return Page(address, image.Skip(address).Take(PAGE).ToArray());
+        }
+
+        private static byte[] Page(int address, byte[] data)
+        {
+            return new[] { (byte)EEPROM.EEPROM_STM32_U7 }.Concat(BitConverter.GetBytes((ushort)address)).Concat(data).ToArray();
+        }
+        #endregion
+
+        #region Firmware
+        /// <summary>
+        /// Sends each file in turn and stops at the first one that fails.
+        /// </summary>
+        public void FirmwareUpdates(string[] filenames, Action<int, Exception> callback)
+        {
+            foreach (string filename in filenames)
+            {
+                byte[] file = File.Exists(filename) ? File.ReadAllBytes(filename) : new byte[0];
+                if (file.Length < 6 || file[0] != (byte)FILE_TYPES.FILE_TYPE_FIRMWARE_STM32 && file[0] != (byte)FILE_TYPES.FILE_TYPE_FIRMWARE_ATMEGA)
+                {
+                    callback((int)GlobalEnum.MUA_TYPE.NOT_CORRECT_FILE, UpdateError(GlobalEnum.MUA_TYPE.NOT_CORRECT_FILE, filename, null));
+                    return;
+                }
+                GlobalEnum.MUA_TYPE result = GlobalEnum.MUA_TYPE.UPDATE_FAILED;
+                try
+                {
+                    for (int offset = 0; offset < file.Length; offset += PAGE)
+                        Maxima(MAXIMA_CMD.CMD_ID_REQ_START_UPDATE, BitConverter.GetBytes((uint)offset).Concat(file.Skip(offset).Take(PAGE)).ToArray());
+                    // The board answers the last, empty piece once it has checked the file.
+                    result = GlobalEnum.MUA_TYPE.NOT_CORRECT_FIRMWARE;
+                    Maxima(MAXIMA_CMD.CMD_ID_REQ_START_UPDATE, BitConverter.GetBytes((uint)file.Length));
+                }
+                catch (Exception ex)
+                {
+                    if (ex is TimeoutException)
+                        result = GlobalEnum.MUA_TYPE.UPDATE_FAILED;
+                    callback((int)result, UpdateError(result, filename, ex));
+                    return;
+                }
+            }
+            callback((int)GlobalEnum.MUA_TYPE.OK, null);
+        }
+
+        private static Exception UpdateError(GlobalEnum.MUA_TYPE result, string filename, Exception cause)
+        {
+            string message = string.Format("{0}: {1}", Path.GetFileName(filename), GlobalEnum.GetDescription(result));
+            return cause == null ? new Exception(message) : new Exception(string.Format("{0} ({1})", message, cause.Message), cause);
+        }
+        #endregion
+
+        #region Frames
+        /// <summary>
+        /// Runs a job and hands its result, or the exception it threw, to the callback.
+        /// </summary>
+        private static void Run<T>(Action<T, Exception> callback, Func<T> job)
+        {
+            T result;
+            try
+            {
+                result = job();
+            }
+            catch (Exception ex)
+            {
+                callback(default(T), ex);
+                return;
+            }
+            callback(result, null);
+        }
+
+        private bool Confirm(EnumCommand command, params byte[] payload)
+        {
+            Core(command, EnumCommand.CMD_CONFIRM, payload);
+            return true;
+        }
+
+        private byte[] Core(EnumCommand command, EnumCommand reply, params byte[] payload)
+        {
+            return Exchange(CORE_START, (byte)command, payload, (byte)reply);
+        }
+
+        /// <summary>
+        /// A management controller request; returns the data behind the status byte.
+        /// </summary>
+        private byte[] Maxima(MAXIMA_CMD request, params byte[] payload)
+        {
+            byte[] data = Exchange(MAXIMA_START, (byte)request, payload, (byte)(request + 0x40));
+            if (data.Length == 0 || data[0] != (byte)STATUS_CODE.CMD_STATUS_SUCCESS)
+                throw new Exception(GlobalEnum.GetDescription((STATUS_CODE)(data.Length == 0 ? (int)STATUS_CODE.CMD_STATUS_INVALID_LENGTH : data[0])));
+            return data.Skip(1).ToArray();
+        }
+
+        /// <summary>
+        /// Sends one frame and returns the payload of the reply with the given id, skipping frames
+        /// of the other kind and broken ones. A core CMD_ERROR is thrown with its status.
+        /// </summary>
+        private byte[] Exchange(byte start, byte id, byte[] payload, byte reply)
+        {
+            if (_port == null)
+                throw new InvalidOperationException("The device is not connected.");
+            if (GlobalSettings.ShowCmdInLog)
+                save_logs.saveLog(string.Format("{0} {1}", start == CORE_START ? ((EnumCommand)id).ToString() : ((MAXIMA_CMD)id).ToString(), BitConverter.ToString(payload)));
+
+            byte[] frame = new byte[] { start, id, (byte)payload.Length, (byte)(id + payload.Length) }.Concat(payload).Concat(new[] { Sum(payload) }).ToArray();
+            DateTime deadline = DateTime.UtcNow.AddMilliseconds(TIMEOUT);
+            try
+            {
+                _port.DiscardInBuffer();
+                _port.Write(frame, 0, frame.Length);
+                while (true)
+                {
+                    if (Read(1, deadline)[0] != start)
+                        continue;
+                    byte[] header = Read(3, deadline);
+                    byte replyId = header[0], length = header[1];
+                    if (header[2] != (byte)(replyId + length))
+                        continue;
+                    byte[] data = Read(length + 1, deadline);
+                    if (data[length] != Sum(data.Take(length)))
+                        continue;
+                    data = data.Take(length).ToArray();
+                    if (replyId == reply)
+                        return data;
+                    if (start == CORE_START && replyId == (byte)EnumCommand.CMD_ERROR && length > 0)
+                        throw new Exception(GlobalEnum.GetDescription((STATUS_CODE)data[0]));
+                }
+            }
+            catch (TimeoutException)
+            {
+                Close((result, error) => { });
+                if (DeviceNotResponde != null)
+                    DeviceNotResponde(true, EventArgs.Empty);
+                throw new TimeoutException("The device does not respond.");
+            }
+        }
+
+        private byte[] Read(int count, DateTime deadline)
+        {
+            byte[] bytes = new byte[count];
+            for (int done = 0; done < count; )
+            {
+                _port.ReadTimeout = Math.Max(1, (int)(deadline - DateTime.UtcNow).TotalMilliseconds);
+                done += _port.Read(bytes, done, count - done);
+            }
+            return bytes;
+        }
+
+        private static byte Sum(IEnumerable<byte> bytes)
+        {
+            return (byte)bytes.Sum(b => b);
+        }
+
+        #endregion
+    }
+}
