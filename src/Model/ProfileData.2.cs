@@ -8,6 +8,19 @@ namespace ControlCameraStabilization.Model
     public partial class ProfileData : BaseClass, IXmlSerializable
     {
         /// <summary>
+        /// A plain int like the roll maximum. Setting it also announces ENCODE_LIMIT_MIN_ROLL_CALC.
+        /// </summary>
+        public int FRAME_CAM_ANGLE_MIN_ROLL
+        {
+            get { return _FRAME_CAM_ANGLE_MIN_ROLL; }
+            set
+            {
+                _FRAME_CAM_ANGLE_MIN_ROLL = value;
+                NotifyPropertyChanged(() => FRAME_CAM_ANGLE_MIN_ROLL);
+                NotifyPropertyChanged(() => ENCODE_LIMIT_MIN_ROLL_CALC);
+            }
+        }
+        /// <summary>
         /// Nullable so a profile can hold no minimum pitch angle. Setting it also announces
         /// ENCODE_LIMIT_MIN_PITCH_CALC, so bindings that show the derived limit refresh whenever
         /// this input changes.
@@ -38,8 +51,8 @@ namespace ControlCameraStabilization.Model
             }
         }
         /// <summary>
-        /// Unlike the other angle limits this one is a plain int, so it can never be null and
-        /// defaults to 0. Setting it also announces ENCODE_LIMIT_MAX_ROLL_CALC.
+        /// Like the roll minimum and unlike the other angle limits this one is a plain int, so it
+        /// can never be null and defaults to 0. Setting it also announces ENCODE_LIMIT_MAX_ROLL_CALC.
         /// </summary>
         public int FRAME_CAM_ANGLE_MAX_ROLL
         {
@@ -406,12 +419,12 @@ namespace ControlCameraStabilization.Model
             clone.IMU_ORIENTATION_CORR_YAW = this.IMU_ORIENTATION_CORR_YAW;
             clone.TIMELAPSE_TIME_MS = this.TIMELAPSE_TIME_MS;
             
-            // Copies exactly 95 bytes of RESERVED into the clone's existing array rather than
-            // assigning the reference, so the two profiles never share one buffer. Both arrays
-            // must already exist and hold at least 95 bytes; a null array throws
-            // ArgumentNullException and a shorter one throws ArgumentException, leaving the clone
-            // half built.
-            Buffer.BlockCopy(this.RESERVED, 0, clone.RESERVED, 0, 95);            
+            // Copies all 95 ints of RESERVED (Buffer.BlockCopy counts bytes) into the clone's
+            // existing array rather than assigning the reference, so the two profiles never share
+            // one buffer. Both arrays must already exist and hold at least 95 ints; a null array
+            // throws ArgumentNullException and a shorter one throws ArgumentException, leaving the
+            // clone half built.
+            Buffer.BlockCopy(this.RESERVED, 0, clone.RESERVED, 0, 95 * sizeof(int));            
             // Copied after the angle limits, so anything read while those setters run still sees
             // the clone's initial value of this flag, not the source's.
             clone.IsFrameCamAngleCoreVersion = this.IsFrameCamAngleCoreVersion;
