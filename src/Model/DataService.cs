@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using ControlCameraStabilization.Model.COMConnection;
 
@@ -22,8 +23,9 @@ namespace ControlCameraStabilization.Model
     /// refuses):
     ///   CMD_BOARD_INFO               -> [board version x10 u8][FRW_EXTRA_ID u32]
     ///   CMD_READ_PROFILE_NAMES       -> five names, 16 ASCII bytes each
-    ///   CMD_READ_PARAMS [p]          -> [p][current profile][profile block]
-    ///   CMD_READ_PARAMS_EXT / _EXT2 / _3 [p] -> [p][filter / sensor / device block]
+    ///   CMD_READ_PARAMS [p]          -> [p][current profile][profile block, 198 bytes]
+    ///   CMD_READ_PARAMS_EXT / _EXT2 / _3 [p] -> [p][filter / sensor / device block, 169 / 116 /
+    ///                                   89 bytes]; BLOCK_MEMBERS lists what each block holds
     ///   CMD_WRITE_PARAMS / _EXT / _EXT2 / _3 [p][block] -> CMD_CONFIRM; writing the profile
     ///                                   block makes p the current profile
     ///   CMD_SELECT_IMU_3 [imu]; CMD_CALIB_ACC, CMD_CALIB_GYRO [imu][action] -> CMD_CONFIRM
@@ -52,7 +54,7 @@ namespace ControlCameraStabilization.Model
     /// file is its FILE_TYPES kind (0x81 core, 0x82 management controller), the DEVICE_TYPE it is
     /// built for, its version u32 and the image.
     /// </summary>
-    public class DataService
+    public class DataService : IDataService
     {
         #region Fields
         const byte CORE_START = 0x3E;
@@ -66,6 +68,56 @@ namespace ControlCameraStabilization.Model
         private EnumCommand _calibration;
         private int[] _efo = new int[3];
         private int[] _zero = new int[3];
+        private string[] _profileNames = new string[5];
+
+        /// <summary>
+        /// The parameter blocks of a profile, by their read and write commands, and the members
+        /// each holds in wire order: an i16 each (a bool as 0/1, a decimal in hundredths, an enum
+        /// by its value, null as 0), a byte where marked :1, an i32 where marked :4; RESERVED is
+        /// its 95 bytes. The bytes the program does not interpret (UNKNOW_n, RESERVED,
+        /// MAV_RESERVED_n) travel as they came.
+        /// </summary>
+        static readonly EnumCommand[] READ_BLOCK = { EnumCommand.CMD_READ_PARAMS, EnumCommand.CMD_READ_PARAMS_EXT, EnumCommand.CMD_READ_PARAMS_EXT2, EnumCommand.CMD_READ_PARAMS_3 };
+        static readonly EnumCommand[] WRITE_BLOCK = { EnumCommand.CMD_WRITE_PARAMS, EnumCommand.CMD_WRITE_PARAMS_EXT, EnumCommand.CMD_WRITE_PARAMS_EXT2, EnumCommand.CMD_WRITE_PARAMS_3 };
+        const int DEVICE_BLOCK = 3;
+        static readonly string[] BLOCK_MEMBERS =
+        {
+            // profile: motors, PID, joystick, follow
+            "MotorsRoll MotorsPitch MotorsYaw " +
+            "Roll_P Roll_I Roll_D Roll_Power Roll_Plus Roll_Invert Roll_NumPoles " +
+            "Pitch_P Pitch_I Pitch_D Pitch_Power Pitch_Plus Pitch_Invert Pitch_NumPoles " +
+            "Yaw_P Yaw_I Yaw_D Yaw_Power Yaw_Plus Yaw_Invert Yaw_NumPoles " +
+            "RC_Roll_Inverse RC_Roll_Angle_mode RC_Roll_Speed_Mode RC_Roll_Min_Angle RC_Roll_Max_Angle RC_Roll_Speed RC_Roll_Lpf RC_Roll_Init_Angle " +
+            "RC_Pitch_Inverse RC_Pitch_Angle_mode RC_Pitch_Speed_Mode RC_Pitch_Min_Angle RC_Pitch_Max_Angle RC_Pitch_Speed RC_Pitch_Lpf RC_Pitch_Init_Angle " +
+            "RC_Yaw_Inverse RC_Yaw_Angle_mode RC_Yaw_Speed_Mode RC_Yaw_Min_Angle RC_Yaw_Max_Angle RC_Yaw_Speed RC_Yaw_Lpf RC_Yaw_Init_Angle " +
+            "RC_Roll_Trim RC_Pitch_Trim RC_Yaw_Trim RC_Deadband_Sub_Trim RC_Expo_Curve_Sub_Trim " +
+            "RC_VIRT_MODE RC_MAP_ROLL RC_MAP_PITCH RC_MAP_YAW RC_MAP_CMD RC_MAP_FC_ROLL RC_MAP_FC_PITCH RC_MIX_FC_ROLL RC_MIX_FC_PITCH " +
+            "Follow_Disable Follow_Estimate Follow_Flight Follow_Roll_Flight Follow_Pitch_Flight Follow_Roll_Pitch FOLLOW_ROLL_MIX_START FOLLOW_ROLL_MIX_RANGE Follow_Yaw " +
+            "Follow_Roll_Offset Follow_Roll_Speed Follow_Roll_LPF Follow_Pitch_Offset Follow_Pitch_Speed Follow_Pitch_LPF Follow_Yaw_Offset Follow_Yaw_Speed Follow_Yaw_LPF " +
+            "Follow_Deadband Follow_Expo_Curve Acc_Limiter ACC_LIMITER3_ROLL ACC_LIMITER3_PITCH ACC_LIMITER3_YAW PID_GAIN_ROLL PID_GAIN_PITCH PID_GAIN_YAW " +
+            "AUTO_PID_CFG AUTO_PID_GAIN ADAPTIVE_PID_ENABLED ADAPTIVE_PID_THRESHOLD ADAPTIVE_PID_RATE ADAPTIVE_PID_RECOVERY_FACTOR EXT_FC_GAIN_ROLL EXT_FC_GAIN_PITCH AUTO_SPEED AUTO_ACC_LIMITER",
+            // filters
+            "Filter_Roll_Freq1 Filter_Roll_Width1 Filter_Roll_Enabled1 Filter_Roll_Freq2 Filter_Roll_Width2 Filter_Roll_Enabled2 Filter_Roll_Freq3 Filter_Roll_Width3 Filter_Roll_Enabled3 " +
+            "Filter_Pitch_Freq1 Filter_Pitch_Width1 Filter_Pitch_Enabled1 Filter_Pitch_Freq2 Filter_Pitch_Width2 Filter_Pitch_Enabled2 Filter_Pitch_Freq3 Filter_Pitch_Width3 Filter_Pitch_Enabled3 " +
+            "Filter_Yaw_Freq1 Filter_Yaw_Width1 Filter_Yaw_Enabled1 Filter_Yaw_Freq2 Filter_Yaw_Width2 Filter_Yaw_Enabled2 Filter_Yaw_Freq3 Filter_Yaw_Width3 Filter_Yaw_Enabled3 " +
+            "Filter_Low_pass_Roll_Freq Filter_Low_pass_Roll_Enabled Filter_Low_pass_Pitch_Freq Filter_Low_pass_Pitch_Enabled Filter_Low_pass_Yaw_Freq Filter_Low_pass_Yaw_Enabled " +
+            "MOTOR_MAG_LINK_FINE_ROLL MOTOR_MAG_LINK_FINE_PITCH MOTOR_MAG_LINK_FINE_YAW FRAME_IMU_LPF_FREQ RESERVED",
+            // sensors: the encoder offsets first, where the board's calibrations write them
+            "ENCODER_OFFSET_ROLL ENCODER_OFFSET_PITCH ENCODER_OFFSET_YAW ENCODER_FLD_OFFSET_ROLL ENCODER_FLD_OFFSET_PITCH ENCODER_FLD_OFFSET_YAW " +
+            "ENCODER_TYPE_ROLL ENCODER_TYPE_PITCH ENCODER_TYPE_YAW ENCODE_LIMIT_MIN_ROLL ENCODE_LIMIT_MIN_PITCH ENCODE_LIMIT_MIN_YAW ENCODE_LIMIT_MAX_ROLL ENCODE_LIMIT_MAX_PITCH ENCODE_LIMIT_MAX_YAW " +
+            "FRAME_CAM_ANGLE_MIN_ROLL FRAME_CAM_ANGLE_MIN_PITCH FRAME_CAM_ANGLE_MIN_YAW FRAME_CAM_ANGLE_MAX_ROLL FRAME_CAM_ANGLE_MAX_PITCH FRAME_CAM_ANGLE_MAX_YAW " +
+            "AXIS_TOP AXIS_RIGHT FRAME_AXIS_TOP FRAME_AXIS_RIGHT FARME_IMU GYRO_LPF GYRO_SENS SKIP_GYRO_CALIB I2C_INTERNAL_PULLUPS Gyro_Trust Use_Model " +
+            "IMU_ORIENTATION_CORR_ROLL IMU_ORIENTATION_CORR_PITCH IMU_ORIENTATION_CORR_YAW " +
+            "UNKNOW_25:1 UNKNOW_26:1 UNKNOW_27:1 UNKNOW_28:1 UNKNOW_29:1 UNKNOW_30:1 UNKNOW_31:1 UNKNOW_32:1 UNKNOW_33:1 UNKNOW_34:1 UNKNOW_35:1 UNKNOW_36:1 " +
+            "UNKNOW_43:1 UNKNOW_44:1 UNKNOW_45:1 UNKNOW_46:1 UNKNOW_47:1 UNKNOW_48:1 UNKNOW_49:1 UNKNOW_50:1 UNKNOW_51:1 UNKNOW_52:1 UNKNOW_53:1 UNKNOW_54:1 UNKNOW_55:1 UNKNOW_56:1 UNKNOW_57:1 UNKNOW_58:1 " +
+            "UNKNOW_62:1 UNKNOW_63:1 UNKNOW_64:1 UNKNOW_65:1 UNKNOW_66:1 UNKNOW_67:1 UNKNOW_68:1 UNKNOW_69:1 UNKNOW_70:1 UNKNOW_71:1 UNKNOW_72:1 UNKNOW_73:1 UNKNOW_74:1 UNKNOW_75:1 UNKNOW_76:1 UNKNOW_77:1 UNKNOW_78:1 UNKNOW_79:1",
+            // device
+            "Pwm_Freq Serial_Speed RC_CMD_LOW RC_CMD_MID RC_CMD_HIGH MENU_CMD_1 MENU_CMD_2 MENU_CMD_3 MENU_CMD_4 MENU_CMD_5 MENU_CMD_LONG OUTPUT_ROLL OUTPUT_PITCH OUTPUT_YAW " +
+            "BAT_THRESHOLD_ALARM BAT_THRESHOLD_MOTORS BAT_COMP_REF BEEPER_MODES BEEPER_MODE_CALIBRATE BEEPER_MODE_CONFIRM BEEPER_MODE_ERROR BEEPER_MODE_ALARM BEEPER_MODE4 BEEPER_MODE5 BEEPER_MODE6 BEEP_BY_MOTORS " +
+            "FRAME_ANGLE_FROM_MOTORS GENERAL_FLAGS2 SERVO1_OUT SERVO2_OUT SERVO3_OUT SERVO4_OUT SERVO_RATE TIMELAPSE_TIME_MS:4 " +
+            "UNKNOW_4:1 UNKNOW_5:1 UNKNOW_6:1 UNKNOW_7:1 UNKNOW_8:1 UNKNOW_9:1 UNKNOW_10:1 UNKNOW_11:1 UNKNOW_12:1 " +
+            "MAV_SRC_1:1 MAV_SYS_ID_1:1 MAV_COMP_ID_1:1 MAV_CFG_FLAGS_1:1 MAV_RESERVED_1:1 MAV_SRC_2:1 MAV_SYS_ID_2:1 MAV_COMP_ID_2:1 MAV_CFG_FLAGS_2:1 MAV_RESERVED_2:1",
+        };
         #endregion
 
         #region Properties
@@ -172,6 +224,7 @@ namespace ControlCameraStabilization.Model
             info.BOARD_VER = string.Format("{0}.{1}", core[0] / 10, core[0] % 10);
             info.FRW_EXTRA_ID_NUMBER = BitConverter.ToUInt32(core, 1);
             info.FRW_EXTRA_ID = info.FRW_EXTRA_ID_NUMBER.ToString();
+            GlobalSettings.IsFrameCamAngleCoreVersion = info.FRW_EXTRA_ID_NUMBER >= GlobalSettings.FrameCamAngleStartVersion;
 
             byte[] device = Maxima(MAXIMA_CMD.CMD_ID_REQ_GET_DEVICE_INFO);
             ushort firmware = BitConverter.ToUInt16(device, 0);
@@ -191,6 +244,183 @@ namespace ControlCameraStabilization.Model
                 info.HardwareType = info.DeviceType.ToString();
             }
             return info;
+        }
+        #endregion
+
+        #region Profiles
+        /// <summary>
+        /// Reads the five profile names, which the profiles read afterwards carry.
+        /// </summary>
+        public void GetProfileNames(Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                ReadProfileNames();
+                return true;
+            });
+        }
+
+        public void GetAllProfiles(Action<List<ProfileData>, Exception> callback)
+        {
+            Run(callback, ReadProfiles);
+        }
+
+        public void GetSelectedProfile(int id, Action<ProfileData, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                ReadProfileNames();
+                return ReadProfile(id);
+            });
+        }
+
+        public void SetSelectedProfile(ProfileData profileData, Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                for (int block = 0; block < BLOCK_MEMBERS.Length; block++)
+                    WriteBlock(profileData.ProfileId, block, profileData);
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// The board information first, so that the profiles know whether the core firmware
+        /// holds frame-to-camera angles.
+        /// </summary>
+        public void GetAllData(Action<List<ProfileData>, BoardInfo, Exception> callback)
+        {
+            BoardInfo boardInfo = null;
+            List<ProfileData> profiles = null;
+            try
+            {
+                boardInfo = ReadBoardInfo();
+                profiles = ReadProfiles();
+            }
+            catch (Exception ex)
+            {
+                callback(profiles, boardInfo, ex);
+                return;
+            }
+            callback(profiles, boardInfo, null);
+        }
+
+        /// <summary>
+        /// Keeps the profile's blocks, as the board holds them, in the Profiles folder beside the
+        /// other ZenviTia files.
+        /// </summary>
+        public void SaveProfileToBinary(ProfileData profileData)
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), GlobalSettings.ZENVITIA_Div, GlobalSettings.ZENVITIA_Profiles);
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, string.Format("Profile {0}.bin", profileData.ProfileId + 1)), BLOCK_MEMBERS.SelectMany(block => Encode(profileData, block)).ToArray());
+        }
+
+        /// <summary>
+        /// Writes the profile's battery settings into the board's copy of that profile, or of every
+        /// profile for the all-profiles, device and sensors entries.
+        /// </summary>
+        public void SetDisabeBatteryInProfile(ProfileData profileData, Action<bool, Exception> callback)
+        {
+            Run(callback, () =>
+            {
+                foreach (int id in profileData.ProfileId >= 0 && profileData.ProfileId < 5 ? new[] { profileData.ProfileId } : Enumerable.Range(0, 5))
+                {
+                    ProfileData board = ReadProfile(id);
+                    board.BAT_THRESHOLD_ALARM = profileData.BAT_THRESHOLD_ALARM;
+                    board.BAT_THRESHOLD_MOTORS = profileData.BAT_THRESHOLD_MOTORS;
+                    board.BAT_COMP_REF = profileData.BAT_COMP_REF;
+                    WriteBlock(id, DEVICE_BLOCK, board);
+                }
+                return true;
+            });
+        }
+
+        private void ReadProfileNames()
+        {
+            byte[] names = Core(EnumCommand.CMD_READ_PROFILE_NAMES, EnumCommand.CMD_READ_PROFILE_NAMES);
+            for (int id = 0; id < 5; id++)
+                _profileNames[id] = Encoding.ASCII.GetString(names, 16 * id, 16).TrimEnd('\0');
+        }
+
+        private List<ProfileData> ReadProfiles()
+        {
+            ReadProfileNames();
+            return Enumerable.Range(0, 5).Select(ReadProfile).ToList();
+        }
+
+        private ProfileData ReadProfile(int id)
+        {
+            ProfileData profile = new ProfileData();
+            profile.ProfileId = id;
+            profile.ProfileName = _profileNames[id];
+            profile.IsFrameCamAngleCoreVersion = GlobalSettings.IsFrameCamAngleCoreVersion;
+            for (int block = 0; block < BLOCK_MEMBERS.Length; block++)
+            {
+                byte[] data = Core(READ_BLOCK[block], READ_BLOCK[block], (byte)id);
+                // The profile block's reply names the current profile after the profile id.
+                if (block == 0)
+                    profile.CUR_PROFILE_ID = data[1];
+                Decode(profile, BLOCK_MEMBERS[block], data.Skip(block == 0 ? 2 : 1).ToArray());
+            }
+            // The frame IMU is in use where the board has one set up.
+            profile.IsEnableFrameImu = profile.FARME_IMU != 0;
+            profile.Calculate_PID();
+            return profile;
+        }
+
+        private void WriteBlock(int id, int block, ProfileData profile)
+        {
+            Confirm(WRITE_BLOCK[block], new[] { (byte)id }.Concat(Encode(profile, BLOCK_MEMBERS[block])).ToArray());
+        }
+
+        /// <summary>
+        /// The members of a block with their sizes in bytes.
+        /// </summary>
+        private static IEnumerable<Tuple<string, int>> Slots(string members)
+        {
+            foreach (string slot in members.Split(' '))
+            {
+                string[] parts = slot.Split(':');
+                if (parts[0] == "RESERVED")
+                {
+                    for (int i = 0; i < 95; i++)
+                        yield return Tuple.Create("RESERVED", 1);
+                }
+                else
+                    yield return Tuple.Create(parts[0], parts.Length > 1 ? int.Parse(parts[1]) : 2);
+            }
+        }
+
+        private static byte[] Encode(ProfileData profile, string members)
+        {
+            List<byte> bytes = new List<byte>();
+            int reserved = 0;
+            foreach (Tuple<string, int> slot in Slots(members))
+            {
+                object value = slot.Item1 == "RESERVED" ? profile.RESERVED[reserved++] : typeof(ProfileData).GetProperty(slot.Item1).GetValue(profile);
+                int number = value is bool ? ((bool)value ? 1 : 0) : value is decimal ? (int)Math.Round((decimal)value * 100) : Convert.ToInt32(value ?? 0);
+                bytes.AddRange(BitConverter.GetBytes(number).Take(slot.Item2));
+            }
+            return bytes.ToArray();
+        }
+
+        private static void Decode(ProfileData profile, string members, byte[] data)
+        {
+            int at = 0, reserved = 0;
+            foreach (Tuple<string, int> slot in Slots(members))
+            {
+                int number = slot.Item2 == 1 ? data[at] : slot.Item2 == 2 ? BitConverter.ToInt16(data, at) : BitConverter.ToInt32(data, at);
+                at += slot.Item2;
+                if (slot.Item1 == "RESERVED")
+                {
+                    profile.RESERVED[reserved++] = number;
+                    continue;
+                }
+                PropertyInfo property = typeof(ProfileData).GetProperty(slot.Item1);
+                Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                property.SetValue(profile, type == typeof(bool) ? number != 0 : type == typeof(decimal) ? number / 100m : type.IsEnum ? Enum.ToObject(type, number) : (object)number);
+            }
         }
         #endregion
 

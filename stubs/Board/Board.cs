@@ -35,14 +35,15 @@ namespace Stubs.Board
 
         /// <summary>
         /// Each parameter block, by its read and write commands: its place inside a profile's
-        /// 0x400 bytes and its length. The sensor block (EXT2) starts with the six encoder offsets.
+        /// 0x400 bytes and its length (profile, filters, sensors, device). The sensor block starts
+        /// with the zero and the field encoder offsets (i16 roll, pitch, yaw each).
         /// </summary>
         static readonly Dictionary<byte, int[]> Blocks = new Dictionary<byte, int[]>
         {
-            { CMD_READ_PARAMS, new[] { 0x000, 0 } }, { CMD_WRITE_PARAMS, new[] { 0x000, 0 } },
-            { CMD_READ_PARAMS_EXT, new[] { 0x100, 0 } }, { CMD_WRITE_PARAMS_EXT, new[] { 0x100, 0 } },
-            { CMD_READ_PARAMS_EXT2, new[] { 0x200, 0 } }, { CMD_WRITE_PARAMS_EXT2, new[] { 0x200, 0 } },
-            { CMD_READ_PARAMS_3, new[] { 0x300, 0 } }, { CMD_WRITE_PARAMS_3, new[] { 0x300, 0 } },
+            { CMD_READ_PARAMS, new[] { 0x000, 198 } }, { CMD_WRITE_PARAMS, new[] { 0x000, 198 } },
+            { CMD_READ_PARAMS_EXT, new[] { 0x100, 169 } }, { CMD_WRITE_PARAMS_EXT, new[] { 0x100, 169 } },
+            { CMD_READ_PARAMS_EXT2, new[] { 0x200, 116 } }, { CMD_WRITE_PARAMS_EXT2, new[] { 0x200, 116 } },
+            { CMD_READ_PARAMS_3, new[] { 0x300, 89 } }, { CMD_WRITE_PARAMS_3, new[] { 0x300, 89 } },
         };
         #endregion
 
