@@ -12,7 +12,8 @@ namespace ControlCameraStabilization.Model
     /// <summary>
     /// The program's link to the board over a serial port (115200 baud, 8N1). Every call sends,
     /// waits up to TIMEOUT for the reply and calls its callback before it returns. A board that
-    /// does not answer in time closes the port and raises DeviceNotResponde with the sender true.
+    /// does not answer in time closes the port, gives the callback a TimeoutException and then
+    /// raises DeviceNotResponde with the sender true.
     ///
     /// Frame: start, id, payload length, (id + length) mod 256, payload, (sum of payload) mod 256.
     /// The core board's frames start with '>' (0x3E) and carry an EnumCommand; the management
@@ -64,6 +65,7 @@ namespace ControlCameraStabilization.Model
         const int EEPROM_SIZE = (int)EEPROM_ALL_BYTES.EEPROM_STM32_U7;
 
         private SerialPort _port;
+        private bool _notResponding;
         private bool _CalibrationZeroEFOCompleted = true;
         private EnumCommand _calibration;
         private int[] _efo = new int[3];
@@ -156,7 +158,8 @@ namespace ControlCameraStabilization.Model
                     }
                     catch (Exception)
                     {
-                        // A board that is gone has been reported through DeviceNotResponde.
+                        // A board that is gone is reported through DeviceNotResponde.
+                        ReportNotResponding();
                     }
                 }
                 return _CalibrationZeroEFOCompleted;
@@ -300,6 +303,7 @@ namespace ControlCameraStabilization.Model
             catch (Exception ex)
             {
                 callback(profiles, boardInfo, ex);
+                ReportNotResponding();
                 return;
             }
             callback(profiles, boardInfo, null);
@@ -638,38 +642,47 @@ namespace ControlCameraStabilization.Model
         /// </summary>
         public void FirmwareUpdates(string[] filenames, Action<int, Exception> callback)
         {
+            GlobalEnum.MUA_TYPE result = GlobalEnum.MUA_TYPE.OK;
+            Exception error = null;
             foreach (string filename in filenames)
             {
-                byte[] file = File.Exists(filename) ? File.ReadAllBytes(filename) : new byte[0];
-                if (file.Length < 6 || file[0] != (byte)FILE_TYPES.FILE_TYPE_FIRMWARE_STM32 && file[0] != (byte)FILE_TYPES.FILE_TYPE_FIRMWARE_ATMEGA)
-                {
-                    callback((int)GlobalEnum.MUA_TYPE.NOT_CORRECT_FILE, UpdateError(GlobalEnum.MUA_TYPE.NOT_CORRECT_FILE, filename, null));
-                    return;
-                }
-                GlobalEnum.MUA_TYPE result = GlobalEnum.MUA_TYPE.UPDATE_FAILED;
-                try
-                {
-                    for (int offset = 0; offset < file.Length; offset += PAGE)
-                        Maxima(MAXIMA_CMD.CMD_ID_REQ_START_UPDATE, BitConverter.GetBytes((uint)offset).Concat(file.Skip(offset).Take(PAGE)).ToArray());
-                    // The board answers the last, empty piece once it has checked the file.
-                    result = GlobalEnum.MUA_TYPE.NOT_CORRECT_FIRMWARE;
-                    Maxima(MAXIMA_CMD.CMD_ID_REQ_START_UPDATE, BitConverter.GetBytes((uint)file.Length));
-                }
-                catch (Exception ex)
-                {
-                    if (ex is TimeoutException)
-                        result = GlobalEnum.MUA_TYPE.UPDATE_FAILED;
-                    callback((int)result, UpdateError(result, filename, ex));
-                    return;
-                }
+                result = SendFirmware(filename, out error);
+                if (result != GlobalEnum.MUA_TYPE.OK)
+                    break;
             }
-            callback((int)GlobalEnum.MUA_TYPE.OK, null);
+            callback((int)result, error);
+            ReportNotResponding();
+        }
+
+        private GlobalEnum.MUA_TYPE SendFirmware(string filename, out Exception error)
+        {
+            error = null;
+            GlobalEnum.MUA_TYPE result = GlobalEnum.MUA_TYPE.NOT_CORRECT_FILE;
+            try
+            {
+                byte[] file = File.ReadAllBytes(filename);
+                if (file.Length < 6 || file[0] != (byte)FILE_TYPES.FILE_TYPE_FIRMWARE_STM32 && file[0] != (byte)FILE_TYPES.FILE_TYPE_FIRMWARE_ATMEGA)
+                    throw new InvalidDataException("It is not a firmware file.");
+                result = GlobalEnum.MUA_TYPE.UPDATE_FAILED;
+                for (int offset = 0; offset < file.Length; offset += PAGE)
+                    Maxima(MAXIMA_CMD.CMD_ID_REQ_START_UPDATE, BitConverter.GetBytes((uint)offset).Concat(file.Skip(offset).Take(PAGE)).ToArray());
+                // The board answers the last, empty piece once it has checked the file.
+                result = GlobalEnum.MUA_TYPE.NOT_CORRECT_FIRMWARE;
+                Maxima(MAXIMA_CMD.CMD_ID_REQ_START_UPDATE, BitConverter.GetBytes((uint)file.Length));
+                return GlobalEnum.MUA_TYPE.OK;
+            }
+            catch (Exception ex)
+            {
+                if (ex is TimeoutException)
+                    result = GlobalEnum.MUA_TYPE.UPDATE_FAILED;
+                error = UpdateError(result, filename, ex);
+                return result;
+            }
         }
 
         private static Exception UpdateError(GlobalEnum.MUA_TYPE result, string filename, Exception cause)
         {
-            string message = string.Format("{0}: {1}", Path.GetFileName(filename), GlobalEnum.GetDescription(result));
-            return cause == null ? new Exception(message) : new Exception(string.Format("{0} ({1})", message, cause.Message), cause);
+            return new Exception(string.Format("{0}: {1} ({2})", Path.GetFileName(filename), GlobalEnum.GetDescription(result), cause.Message), cause);
         }
         #endregion
 
@@ -677,7 +690,7 @@ namespace ControlCameraStabilization.Model
         /// <summary>
         /// Runs a job and hands its result, or the exception it threw, to the callback.
         /// </summary>
-        private static void Run<T>(Action<T, Exception> callback, Func<T> job)
+        private void Run<T>(Action<T, Exception> callback, Func<T> job)
         {
             T result;
             try
@@ -687,9 +700,23 @@ namespace ControlCameraStabilization.Model
             catch (Exception ex)
             {
                 callback(default(T), ex);
+                ReportNotResponding();
                 return;
             }
             callback(result, null);
+        }
+
+        /// <summary>
+        /// Raises DeviceNotResponde for a board that has fallen silent, once its caller has had the
+        /// exception, so that the view model's closing of the connection comes last.
+        /// </summary>
+        private void ReportNotResponding()
+        {
+            if (!_notResponding)
+                return;
+            _notResponding = false;
+            if (DeviceNotResponde != null)
+                DeviceNotResponde(true, EventArgs.Empty);
         }
 
         private bool Confirm(EnumCommand command, params byte[] payload)
@@ -752,8 +779,7 @@ namespace ControlCameraStabilization.Model
             catch (TimeoutException)
             {
                 Close((result, error) => { });
-                if (DeviceNotResponde != null)
-                    DeviceNotResponde(true, EventArgs.Empty);
+                _notResponding = true;
                 throw new TimeoutException("The device does not respond.");
             }
         }
