@@ -252,7 +252,7 @@ namespace ControlCameraStabilization.Model
 
         #region Profiles
         /// <summary>
-        /// Reads the five profile names, which the profiles read afterwards carry.
+        /// Reads the five profile names, which the profiles read from the board carry.
         /// </summary>
         public void GetProfileNames(Action<bool, Exception> callback)
         {

@@ -87,9 +87,11 @@ namespace ControlCameraStabilization.Tests
                 Thread.Sleep(500);
             Assert.True(service.CalibrationZeroEFOCompleted);
 
+            // The board takes the raw readings as the offsets; with the motors on they barely move.
             int roll = 0, tilt = 0, pan = 0;
             service.GetEFOValues(ref roll, ref tilt, ref pan);
-            Assert.InRange(tilt, (int)Call<RealData>(service.ReadDebugEnv3).ENC_RAW_P - 50, (int)Call<RealData>(service.ReadDebugEnv3).ENC_RAW_P + 50);
+            int raw = (int)Call<RealData>(service.ReadDebugEnv3).ENC_RAW_P;
+            Assert.InRange(tilt, raw - 50, raw + 50);
             int zeroRoll = -1, zeroTilt = -1, zeroPan = -1;
             service.GetZeroValues(ref zeroRoll, ref zeroTilt, ref zeroPan);
             Assert.Equal(0, zeroTilt);
