@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using System.Windows;
 using ControlCameraStabilization.Model;
+using ControlCameraStabilization.View;
 using COMConnection = ControlCameraStabilization.Model.COMConnection;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
