@@ -18,6 +18,9 @@ namespace ControlCameraStabilization
             base.OnStartup(e);
             ActivateSplashWindow();
             splashScreen.AddMessage("Loading ...");
+            // Set by hand: the splash, created first, would otherwise be the main window.
+            MainWindow = new View.MainWindow();
+            MainWindow.Show();
             splashScreen.LoadComplete();
         }
 
