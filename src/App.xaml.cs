@@ -1,4 +1,5 @@
 using System.Windows;
+using ControlCameraStabilization.Model;
 using ControlCameraStabilization.View;
 
 namespace ControlCameraStabilization
@@ -16,6 +17,8 @@ namespace ControlCameraStabilization
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // Before any window takes stylus input, so that touches reach the TabScreen keypad.
+            InkInputHelper.DisableWPFTabletSupport();
             ActivateSplashWindow();
             splashScreen.AddMessage("Loading ...");
             // Set by hand: the splash, created first, would otherwise be the main window.
