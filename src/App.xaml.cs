@@ -17,7 +17,7 @@ namespace ControlCameraStabilization
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-            // Before any window takes stylus input, so that touches reach the TabScreen keypad.
+            // Turns WPF's tablet support off before any window takes stylus input.
             InkInputHelper.DisableWPFTabletSupport();
             ActivateSplashWindow();
             splashScreen.AddMessage("Loading ...");
