@@ -30,7 +30,9 @@ namespace ControlCameraStabilization.Model
     ///   CMD_WRITE_PARAMS / _EXT / _EXT2 / _3 [p][block] -> CMD_CONFIRM; writing the profile
     ///                                   block makes p the current profile
     ///   CMD_SELECT_IMU_3 [imu]; CMD_CALIB_ACC, CMD_CALIB_GYRO [imu][action] -> CMD_CONFIRM
-    ///                                   (imu 1 camera, 2 frame; action 1 calibrate, 6 restore)
+    ///                                   (imu 1 camera, 2 frame; action 1 calibrate, 6 restore;
+    ///                                   a restore hands the USB link to the management
+    ///                                   controller until SET_USB_MODE [USB_MODE_STM32])
     ///   CMD_ENCODERS_CALIB_OFFSET_4 (zero), CMD_ENCODERS_CALIB_FLD_OFFSET_4 (EFO) -> CMD_CONFIRM
     ///                                   at once; the board calibrates on its own
     ///   MD_CALIB_INFO                -> [running u8][roll, tilt, pan offsets i16] of the last
@@ -187,6 +189,7 @@ namespace ControlCameraStabilization.Model
 
         public void Open(string port_name, Action<bool, Exception> callback)
         {
+            _notResponding = false;
             Close((result, error) => { });
             try
             {
@@ -321,8 +324,9 @@ namespace ControlCameraStabilization.Model
         }
 
         /// <summary>
-        /// Writes the profile's battery settings into the board's copy of that profile, or of every
-        /// profile for the all-profiles, device and sensors entries.
+        /// Turns the battery check off in the board's copy of that profile, or of every profile for
+        /// the all-profiles, device and sensors entries: the alarm and motors thresholds written
+        /// negative. The given profile is left holding what was written.
         /// </summary>
         public void SetDisabeBatteryInProfile(ProfileData profileData, Action<bool, Exception> callback)
         {
@@ -331,10 +335,12 @@ namespace ControlCameraStabilization.Model
                 foreach (int id in profileData.ProfileId >= 0 && profileData.ProfileId < 5 ? new[] { profileData.ProfileId } : Enumerable.Range(0, 5))
                 {
                     ProfileData board = ReadProfile(id);
-                    board.BAT_THRESHOLD_ALARM = profileData.BAT_THRESHOLD_ALARM;
-                    board.BAT_THRESHOLD_MOTORS = profileData.BAT_THRESHOLD_MOTORS;
-                    board.BAT_COMP_REF = profileData.BAT_COMP_REF;
+                    board.BAT_THRESHOLD_ALARM = -Math.Abs(board.BAT_THRESHOLD_ALARM);
+                    board.BAT_THRESHOLD_MOTORS = -Math.Abs(board.BAT_THRESHOLD_MOTORS);
                     WriteBlock(id, DEVICE_BLOCK, board);
+                    profileData.BAT_THRESHOLD_ALARM = board.BAT_THRESHOLD_ALARM;
+                    profileData.BAT_THRESHOLD_MOTORS = board.BAT_THRESHOLD_MOTORS;
+                    profileData.BAT_COMP_REF = board.BAT_COMP_REF;
                 }
                 return true;
             });
@@ -490,7 +496,8 @@ namespace ControlCameraStabilization.Model
         }
 
         /// <summary>
-        /// Restores both sensors of the camera IMU, and of the frame IMU when it is in use.
+        /// Restores both sensors of the camera IMU, and of the frame IMU when it is in use, then
+        /// hands the USB link back to the core board.
         /// </summary>
         public void RestoreAllAccGyro(bool FrameIMU, Action<bool, Exception> callback)
         {
@@ -501,7 +508,7 @@ namespace ControlCameraStabilization.Model
                     Confirm(EnumCommand.CMD_CALIB_ACC, imu, 6);
                     Confirm(EnumCommand.CMD_CALIB_GYRO, imu, 6);
                 }
-                return true;
+                return Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_USB_MODE, (byte)USB_MODE.USB_MODE_STM32) != null;
             });
         }
 

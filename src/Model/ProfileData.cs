@@ -210,7 +210,7 @@ namespace ControlCameraStabilization.Model
         private int _ENCODER_FLD_OFFSET_PITCH;
         private int _ENCODER_FLD_OFFSET_YAW;
 
-        private bool _IsFrameCamAngleCoreVersion;
+        private bool _IsFrameCamAngleCoreVersion = GlobalSettings.IsFrameCamAngleCoreVersion;
 
         private int _Gyro_Trust;
         private int _Use_Model;

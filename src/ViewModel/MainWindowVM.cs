@@ -2323,7 +2323,7 @@ namespace ControlCameraStabilization.ViewModel
         using (XmlTextReader r = new XmlTextReader(path))
         {
           r.XmlResolver = null;
-          do { } while (r.MoveToContent() == XmlNodeType.Element && r.LocalName.ToLower() != "profile" && r.LocalName.ToLower() != "profiles");
+          r.MoveToContent();
           firstElement = r.LocalName.ToLower();
         }
         // The first element name the reader stops on picks the file kind. Names are compared in
@@ -2801,7 +2801,7 @@ namespace ControlCameraStabilization.ViewModel
         using (XmlTextReader r = new XmlTextReader(path))
         {
           r.XmlResolver = null;
-          do { } while (r.MoveToContent() == XmlNodeType.Element && r.LocalName.ToLower() != "device");
+          r.MoveToContent();
           firstElement = r.LocalName.ToLower();
         }
         switch (firstElement)
@@ -3096,7 +3096,7 @@ namespace ControlCameraStabilization.ViewModel
         using (XmlTextReader r = new XmlTextReader(path))
         {
           r.XmlResolver = null;
-          do { } while (r.MoveToContent() == XmlNodeType.Element && r.LocalName.ToLower() != "sensors");
+          r.MoveToContent();
           firstElement = r.LocalName.ToLower();
         }
         switch (firstElement)

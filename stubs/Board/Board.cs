@@ -385,10 +385,13 @@ namespace Stubs.Board
         /// <summary>
         /// Takes the firmware file in pieces (offset, bytes); an empty piece ends it. The file is
         /// its kind (0x81 core, 0x82 management controller), the device type it is built for, its
-        /// version and the image. An image for another device is refused.
+        /// version and the image. An image for another device is refused; a piece at offset 0
+        /// starts the file afresh.
         /// </summary>
         byte Update(byte[] p)
         {
+            if (p.Length > 4 && BitConverter.ToUInt32(p, 0) == 0)
+                _update = new MemoryStream();
             if (p.Length < 4 || BitConverter.ToUInt32(p, 0) != _update.Length)
             {
                 _update = new MemoryStream();

@@ -154,6 +154,32 @@ namespace ControlCameraStabilization.Tests
         }
 
         [Fact]
+        public void RestoreAllHandsTheUsbLinkBackToTheCore()
+        {
+            Assert.True(Call<bool>(c => service.RestoreAllAccGyro(true, c)));
+            Assert.Equal((ushort)0, Call<BoardInfo>(service.GetDeviceInfo).USB_STATUS);
+        }
+
+        [Fact]
+        public void AConnectionOpenedAfterATimedOutUpdateIsNotReportedSilent()
+        {
+            string good = Path.Combine(folder, "good.control.zenvitia");
+            File.WriteAllBytes(good, new byte[] { 0x82, 1, 217, 0, 0, 0, 1, 2, 3 });
+            bool reported = false;
+            service.DeviceNotResponde += (s, e) => reported = true;
+            board.Silent = true;
+
+            // As the view model's callback does, the update's callback connects again.
+            service.FirmwareUpdates(new[] { good }, (r, e) =>
+            {
+                board.Silent = false;
+                service.Open(board.Path, (opened, x) => Assert.True(opened));
+            });
+            Assert.False(reported);
+            Assert.Equal((ushort)0, Call<BoardInfo>(service.GetDeviceInfo).USB_STATUS);
+        }
+
+        [Fact]
         public void RefusalsComeBackAsExceptionsWithTheirStatus()
         {
             bool result = true;
