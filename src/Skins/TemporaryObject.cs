@@ -10,15 +10,16 @@ namespace ControlCameraStabilization.Skins
     public static class TemporaryObject
     {
         /// <summary>
-        /// Builds one MetroColor per key in Skins/ColorDictionary.xaml, named by that key. An entry
-        /// that is not a Brush gets a null brush.
+        /// Builds one MetroColor per key in Skins/ColorDictionary.xaml, named by that key, in the
+        /// keys' order by name, so that a saved ColorIndex picks the same colour at the next start.
+        /// An entry that is not a Brush gets a null brush.
         /// </summary>
         public static List<MetroColor> CreateColorList()
         {
             List<MetroColor> colorList = new List<MetroColor>();
             ResourceDictionary colorDictionary = new ResourceDictionary() { Source = new Uri("Skins/ColorDictionary.xaml", UriKind.RelativeOrAbsolute) };
 
-            foreach (var value in colorDictionary.Keys.AsQueryable())
+            foreach (var value in colorDictionary.Keys.Cast<object>().OrderBy(key => key.ToString(), StringComparer.Ordinal))
             {
 
                 Brush colorBrush = colorDictionary[value] as Brush;
