@@ -508,7 +508,7 @@ namespace ControlCameraStabilization.Model
                     Confirm(EnumCommand.CMD_CALIB_ACC, imu, 6);
                     Confirm(EnumCommand.CMD_CALIB_GYRO, imu, 6);
                 }
-                return Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_USB_MODE, (byte)USB_MODE.USB_MODE_STM32) != null;
+                return UsbToCore();
             });
         }
 
@@ -568,7 +568,12 @@ namespace ControlCameraStabilization.Model
 
         public void CMD_ID_REQ_SET_USB_MODE_STM32(Action<bool, Exception> callback)
         {
-            Run(callback, () => Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_USB_MODE, (byte)USB_MODE.USB_MODE_STM32) != null);
+            Run(callback, UsbToCore);
+        }
+
+        private bool UsbToCore()
+        {
+            return Maxima(MAXIMA_CMD.CMD_ID_REQ_SET_USB_MODE, (byte)USB_MODE.USB_MODE_STM32) != null;
         }
         #endregion
 
