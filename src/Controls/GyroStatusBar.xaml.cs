@@ -14,11 +14,11 @@ namespace ControlCameraStabilization.Controls
 
         /// <summary>
         /// Keeps the control 1.2 times as tall as it is wide, for example a width of 50 gives a
-        /// height of 60.
+        /// height of 60. The laid-out width counts, so a width left to the container works too.
         /// </summary>
         private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            this.Height = this.Width * 1.2;
+            this.Height = e.NewSize.Width * 1.2;
         }
 
         /// <summary>

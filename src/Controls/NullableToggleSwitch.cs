@@ -83,13 +83,17 @@ namespace ControlCameraStabilization.Controls
             {
                 IsChecked = newValue.Value;
 
-                // A custom brush is applied only when one is set; otherwise the current brushes
-                // stay, including a grey one left over from a null state.
+                // A custom brush is applied when one is set; otherwise the grey of a null state
+                // is cleared back to the switch's own brush.
                 if (NullableCheckedForeground != null)
                     CheckedForeground = NullableCheckedForeground;
+                else
+                    ClearValue(CheckedForegroundProperty);
 
                 if (NullableUncheckedForeground != null)
                     UncheckedForeground = NullableUncheckedForeground;
+                else
+                    ClearValue(UncheckedForegroundProperty);
             }
             else
             {

@@ -124,28 +124,28 @@ namespace ControlCameraStabilization.Controls
             // a field at 300 px gives Left = 200.
             double dpiFactorX = 96.0 * source.CompositionTarget.TransformToDevice.M11;
             double dpiFactorY = 96.0 * source.CompositionTarget.TransformToDevice.M22;
-            double screenWidth = sourceControl.PointToScreen(new Point(0, 0)).X;
-            double screenHeight = sourceControl.PointToScreen(new Point(0, 0)).Y;
+            double screenWidth = sourceControl.PointToScreen(new Point(0, 0)).X * 96.0 / dpiFactorX;
+            double screenHeight = sourceControl.PointToScreen(new Point(0, 0)).Y * 96.0 / dpiFactorY;
 
             // Opens to the right of the field when it fits. Otherwise it shifts left by its own
             // width plus the field's width.
             if ((screenWidth + ActualWidth) < (Application.Current.MainWindow.Left + Application.Current.MainWindow.ActualWidth) && (screenWidth + ActualWidth) < SystemParameters.VirtualScreenWidth)
             {
-                this.Left = (screenWidth * 96.0 / dpiFactorX);
+                this.Left = screenWidth;
             }
             else
             {
-                this.Left = (screenWidth * 96.0 / dpiFactorX) - this.ActualWidth - sourceControl.ActualWidth;
+                this.Left = screenWidth - this.ActualWidth - sourceControl.ActualWidth;
             }
 
             // Opens below the field when it fits, otherwise directly above it.
             if ((screenHeight + ActualHeight) < (Application.Current.MainWindow.Top + Application.Current.MainWindow.ActualHeight) && (screenHeight + ActualHeight) < SystemParameters.VirtualScreenHeight)
             {
-                this.Top = (screenHeight * 96.0 / dpiFactorY) + sourceControl.ActualHeight;
+                this.Top = screenHeight + sourceControl.ActualHeight;
             }
             else
             {
-                this.Top = (screenHeight * 96.0 / dpiFactorY) - this.ActualHeight;
+                this.Top = screenHeight - this.ActualHeight;
             }
         }
 

@@ -400,8 +400,8 @@ namespace ControlCameraStabilization.Controls
 
         /// <summary>
         /// Shrinks the font one point at a time, starting at MaxFontSize, until the caret rectangle
-        /// after the last character fits inside the padded box. Zero or tiny
-        /// ActualWidth/ActualHeight can drive the size to zero or below.
+        /// after the last character fits inside the padded box, but no lower than 1. Zero or tiny
+        /// ActualWidth/ActualHeight leave it at 1.
         /// </summary>
         public double MakeFit(TextBox textbox, double MaxFontSize = 22)
         {
@@ -416,7 +416,7 @@ namespace ControlCameraStabilization.Controls
             double MaxWidth = textbox.ActualWidth - (textbox.Padding.Right + textbox.Padding.Left);
             double MaxHeight = textbox.ActualHeight - (textbox.Padding.Top + textbox.Padding.Bottom);
 
-            while ((Right >= MaxWidth) || (Bottom >= MaxHeight))
+            while (maxFont > 1 && ((Right >= MaxWidth) || (Bottom >= MaxHeight)))
             {
                 maxFont--;
 
@@ -498,7 +498,11 @@ namespace ControlCameraStabilization.Controls
                     // and a quotient outside the long range overflows.
                     result = (long)(result / this.Increment);
                     result *= this.Increment;
-                    Value = result;
+                    // Rounded back to the current value, no change callback runs to show it again.
+                    if (result == Value)
+                        SetNullableValue(Value, Value);
+                    else
+                        Value = result;
                 }
             }
             else
@@ -556,7 +560,7 @@ namespace ControlCameraStabilization.Controls
             {
                 cursor = txtValue.SelectionStart;
                 txtValue.Text = txtValue.Text.Substring(0, txtValue.MaxLength);
-                if (cursor + text.Length >= txtValue.MaxLength)
+                if (cursor >= txtValue.MaxLength)
                 {
                     txtValue.SelectionStart = txtValue.MaxLength;
                 }

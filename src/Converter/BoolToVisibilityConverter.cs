@@ -5,8 +5,7 @@ using System.Windows.Data;
 namespace ControlCameraStabilization.Converter
 {
     /// <summary>
-    /// Returns the Visibility name as a string rather than a Visibility value; WPF's type
-    /// conversion turns it back into a Visibility when it is bound to a Visibility property.
+    /// Turns a bool into Visible or Collapsed, for binding to a Visibility property.
     /// </summary>
     class BoolToVisibilityConverter : System.Windows.Markup.MarkupExtension, IValueConverter
     {
@@ -16,7 +15,7 @@ namespace ControlCameraStabilization.Converter
         {
             // Any value Convert.ToBoolean accepts works; null becomes false and therefore
             // Collapsed, and an unparsable string throws.
-            string result = (System.Convert.ToBoolean(value) == true ? Visibility.Visible : Visibility.Collapsed).ToString();
+            Visibility result = System.Convert.ToBoolean(value) == true ? Visibility.Visible : Visibility.Collapsed;
             return result;
         }
 

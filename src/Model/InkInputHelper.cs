@@ -26,9 +26,9 @@ namespace ControlCameraStabilization.Model
                 PropertyInfo stylusLogicProperty = inputManagerType.GetProperty(
                     "StylusLogic", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.GetProperty);
 
-                // The property is non-public, so GetProperty can return null on runtimes where it
-                // does not exist.
-                object stylusLogic = stylusLogicProperty.GetValue(InputManager.Current, null);
+                // The property is non-public, so GetProperty returns null on runtimes where it
+                // does not exist, and then nothing is disabled.
+                object stylusLogic = stylusLogicProperty == null ? null : stylusLogicProperty.GetValue(InputManager.Current, null);
 
                 if (stylusLogic != null)
                 {

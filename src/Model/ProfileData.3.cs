@@ -12,8 +12,8 @@ namespace ControlCameraStabilization.Model
         /// Overwrites every setting on this profile with the values of SourceProfileData, so the
         /// target ends up as a duplicate of the source. Nothing checks for a null source, so
         /// passing null throws a NullReferenceException on the first read, before any field has
-        /// been changed. Two settings are deliberately not taken from the source (the image path
-        /// and the motor battery threshold), and RESERVED is filled by copying bytes into the array
+        /// been changed. One setting is deliberately not taken from the source (the image path),
+        /// and RESERVED is filled by copying bytes into the array
         /// this profile already holds rather than by sharing the source's array.
         /// </summary>
         public void CopyFrom(ProfileData SourceProfileData)
@@ -168,10 +168,7 @@ namespace ControlCameraStabilization.Model
             OUTPUT_PITCH = SourceProfileData.OUTPUT_PITCH;
             OUTPUT_YAW = SourceProfileData.OUTPUT_YAW;
             BAT_THRESHOLD_ALARM = SourceProfileData.BAT_THRESHOLD_ALARM;
-            // This value is not taken from the source. Every copy gets the fixed value -1200,
-            // whatever the source profile held. A test that compares the copy with its source
-            // field by field has to leave BAT_THRESHOLD_MOTORS out.
-            BAT_THRESHOLD_MOTORS = -1200;
+            BAT_THRESHOLD_MOTORS = SourceProfileData.BAT_THRESHOLD_MOTORS;
             BAT_COMP_REF = SourceProfileData.BAT_COMP_REF;
             BEEPER_MODES = SourceProfileData.BEEPER_MODES;
             FOLLOW_ROLL_MIX_START = SourceProfileData.FOLLOW_ROLL_MIX_START;

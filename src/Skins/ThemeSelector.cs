@@ -232,7 +232,7 @@ namespace ControlCameraStabilization.Skins
                 {
                     dictionary = new ResourceDictionary() { Source = dictionaryUri };
 
-                    List<ResourceDictionary> dictionaryList = targetElement.Resources.MergedDictionaries.OfType<ResourceDictionary>().Where(item => item.Source.IsAbsoluteUri).ToList();
+                    List<ResourceDictionary> dictionaryList = targetElement.Resources.MergedDictionaries.OfType<ResourceDictionary>().Where(item => item.Source != null && item.Source.IsAbsoluteUri).ToList();
 
                     int index = -1;
                     foreach (ResourceDictionary res in dictionaryList)
@@ -272,7 +272,7 @@ namespace ControlCameraStabilization.Skins
             {
 
                 DictionaryColor = dictionaryColor;
-                if(themeDictionary != null)
+                if(themeDictionary != null && dictionaryColor != null)
                     themeDictionary["MetroMainColor"] = dictionaryColor.ColorBrush;
 
             }

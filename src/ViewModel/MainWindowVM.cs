@@ -571,9 +571,9 @@ namespace ControlCameraStabilization.ViewModel
         if (value != null)
         {
           // The newly selected entry shows the Minus image and the previous one shows Plus.
-          value.UriImage = "/ZenviTia Control;component/Image/Minus.png";
           if (_SelectedProfile != null)
             _SelectedProfile.UriImage = "/ZenviTia Control;component/Image/Plus.png";
+          value.UriImage = "/ZenviTia Control;component/Image/Minus.png";
 
           // Check marks follow the id. Ids 0 to 4 tick Profile1 to Profile5 and the all-profiles
           // id ticks its own box. Device, Sensors and any other id clear all of them.
@@ -4145,8 +4145,11 @@ namespace ControlCameraStabilization.ViewModel
       ProfileList.Add(pd);
       SelectedProfile = pd;
       _AllProfiles = new ProfileData();
+      _AllProfiles.ProfileId = ALL_PROFILES_ID;
       _DeviceProfile = new DeviceProfileData();
+      _DeviceProfile.ProfileId = DEVICE_PROFILE_ID;
       _SensorsProfile = new SensorsProfileData();
+      _SensorsProfile.ProfileId = SENSORS_PROFILE_ID;
       // Uncheck checkedboxes
       IsCheckedAllProfiles = IsCheckedProfile1 = IsCheckedProfile2 = IsCheckedProfile3 = IsCheckedProfile4 = IsCheckedProfile5 = false;
       // Reset color icons
