@@ -431,8 +431,7 @@ namespace ControlCameraStabilization.ViewModel
     {
       if (!(sender is bool))
         return;
-      bool IsClosed = (bool)sender;
-      ClosedConnection(IsClosed);
+      ClosedConnection((bool)sender);
     } 
 
     // показ окна, которое пишет, что нужен перезапуск устройства
@@ -674,7 +673,7 @@ namespace ControlCameraStabilization.ViewModel
             IsReadRealAngles = true;
             IsReadDebugEnv3 = true;
             RealTimeData.MotorsTurnedON = value;
-            if (value == true)
+            if (value)
             {
               MotorsTurnedONToolTip = "Turn all motors off";
               MotorsOnOff = "Off";
@@ -2034,8 +2033,7 @@ namespace ControlCameraStabilization.ViewModel
     // call a dialog box "About"
     private void ShowAboutBox()
     {
-      View.AboutBox w = new View.AboutBox();
-      w.ShowDialog();
+      new View.AboutBox().ShowDialog();
     }
 
     #region == Кнопки "Profiles" ==
@@ -3598,8 +3596,7 @@ namespace ControlCameraStabilization.ViewModel
       file.Title = "Please select the restore file";
       if (file.ShowDialog() == DialogResult.OK)
       {
-        byte[] file_restore = System.IO.File.ReadAllBytes(file.FileName);
-        RESTORE_EPROM(file_restore);
+        RESTORE_EPROM(System.IO.File.ReadAllBytes(file.FileName));
       }
     }
 
@@ -3635,15 +3632,12 @@ namespace ControlCameraStabilization.ViewModel
       OpenFileDialog file = new OpenFileDialog();
       file.Filter = "ZenviTia eeprom (*.eeprom.zenvitia)|*.eeprom.zenvitia|ZenviTia file (*.tmp)|*.tmp";
       file.Title = "Please select the restore file";
-      string testPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "EEPROM");
-      file.InitialDirectory = testPath;
+      file.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "EEPROM");
       if (file.ShowDialog() == DialogResult.OK)
       {
         //если выбран путь сохранения восстановления значения
-        string FilePath_Restore = file.FileName;
-
         // вызывает метод восстановления с выбранным файлом
-        RESTORE_EPROM(FilePath_Restore);
+        RESTORE_EPROM(file.FileName);
       }
     }
 
@@ -3653,21 +3647,17 @@ namespace ControlCameraStabilization.ViewModel
       SaveFileDialog file = new SaveFileDialog();
       file.Filter = "ZenviTia eeprom (*.eeprom.zenvitia)|*.eeprom.zenvitia";
       file.Title = "Please select the place where the backup will be saved";
-      string testPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "EEPROM");
-      file.InitialDirectory = testPath;
+      file.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "EEPROM");
       // The folder is created before the dialog opens, so its initial directory exists.
       CreateFolder("EEPROM");
-      SaveFileDialog fd = file;
       // The suggested name carries the time in the form yyyy-MM-dd HH-mm-ss. Hyphens replace
-      // colons, which Windows does not allow in file names. fd refers to the same dialog object.
-      file.FileName = fd.FileName = string.Format("EEPROM Backup {0} (U7)", DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss"));
+      // colons, which Windows does not allow in file names.
+      file.FileName = string.Format("EEPROM Backup {0} (U7)", DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss"));
       if (file.ShowDialog() == DialogResult.OK)
       {
         //когда выбранно сохранении бекапа eeprom
-        string FilePath_Backup = file.FileName;
-
         // вызывает метод бекапирования с выбранным местом
-        CREATE_EPROM(FilePath_Backup);
+        CREATE_EPROM(file.FileName);
       }
     }
     #region Eeprom
@@ -3942,13 +3932,11 @@ namespace ControlCameraStabilization.ViewModel
       FileSt.Filter = "ZenviTia firmware (*.core.zenvitia;*.control.zenvitia)|*.core.zenvitia;*.control.zenvitia";
       FileSt.Title = "Please select the update file";
       FileSt.Multiselect = true;
-      string testPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Firmware");
-      FileSt.InitialDirectory = testPath;
+      FileSt.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Firmware");
       CreateFolder("Firmware");
       if (FileSt.ShowDialog() == DialogResult.OK)
       {
-        string[] FilePath = FileSt.FileNames;
-        UpdateFirmwares(FilePath);
+        UpdateFirmwares(FileSt.FileNames);
       }
     }
     
@@ -4102,9 +4090,8 @@ namespace ControlCameraStabilization.ViewModel
           return true;
       }
 
-      string MessageTitle = "ZenviTia Control";
       // ответ на выполнение действия с файлом
-      return System.Windows.MessageBox.Show("The current profile contains unsaved changes. Do you want to discard your changes and reload the profile from the device?", MessageTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+      return System.Windows.MessageBox.Show("The current profile contains unsaved changes. Do you want to discard your changes and reload the profile from the device?", "ZenviTia Control", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
     }
 
     // есть ли несохраненные изменения в любом профиле
@@ -4121,9 +4108,8 @@ namespace ControlCameraStabilization.ViewModel
         WasChangedAllProfilesDeviceMode == Visibility.Collapsed)
         return true;
 
-      string MessageTitle = "ZenviTia Control";
       // ответ на выполнение действия с файлом
-      return System.Windows.MessageBox.Show(message, MessageTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+      return System.Windows.MessageBox.Show(message, "ZenviTia Control", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
     }
 
     // отключение устройства с обновлением данных
@@ -4175,7 +4161,7 @@ namespace ControlCameraStabilization.ViewModel
       // first, so the assignments below, including the nulls, are not fanned out. _AllProfiles is
       // selected again at the end.
       bool NeedToChange = SelectedProfile.ProfileId == ALL_PROFILES_ID;
-      if (NeedToChange == true)
+      if (NeedToChange)
       {
         // This swap goes through the SelectedProfile setter, so the check marks and the Messenger
         // message change twice during the rebuild.
