@@ -2087,10 +2087,10 @@ namespace ControlCameraStabilization.ViewModel
             }
             // The returned profile replaces the one with the same id at the same position. If no
             // loaded profile has that id, nothing is replaced or selected.
-            ProfileData _data = ProfileList.Where(w => { return w.ProfileId == item.ProfileId; }).FirstOrDefault();
-            if (_data != null)
+            ProfileData oldProfile = ProfileList.Where(w => { return w.ProfileId == item.ProfileId; }).FirstOrDefault();
+            if (oldProfile != null)
             {
-              int index = ProfileList.IndexOf(_data);
+              int index = ProfileList.IndexOf(oldProfile);
               if (index >= 0)
               {
                 ProfileList.RemoveAt(index);
@@ -2391,27 +2391,27 @@ namespace ControlCameraStabilization.ViewModel
         return;
 
       CreateFolder("Profiles");
-      SaveFileDialog openFileDialog1 = new SaveFileDialog();
+      SaveFileDialog saveFileDialog = new SaveFileDialog();
       // The all-profiles entry saves a .profiles file holding all five profiles; any other entry
       // saves a single .profile file.
       if (SelectedProfile.ProfileId == ALL_PROFILES_ID)
       {
-        openFileDialog1.Filter = "ZenviTia profile (*.profiles.zenvitia)|*.profiles.zenvitia";
-        openFileDialog1.DefaultExt = "profiles.zenvitia";
+        saveFileDialog.Filter = "ZenviTia profile (*.profiles.zenvitia)|*.profiles.zenvitia";
+        saveFileDialog.DefaultExt = "profiles.zenvitia";
       }
       else
       {
-        openFileDialog1.Filter = "ZenviTia profile (*.profile.zenvitia)|*.profile.zenvitia";
-        openFileDialog1.DefaultExt = "profiles.zenvitia";
+        saveFileDialog.Filter = "ZenviTia profile (*.profile.zenvitia)|*.profile.zenvitia";
+        saveFileDialog.DefaultExt = "profiles.zenvitia";
       }
-      openFileDialog1.Title = "Please set the profile name";
-      openFileDialog1.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Profiles");
-      if (openFileDialog1.ShowDialog() == DialogResult.OK)
+      saveFileDialog.Title = "Please set the profile name";
+      saveFileDialog.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Profiles");
+      if (saveFileDialog.ShowDialog() == DialogResult.OK)
       {
         App.ActivateSplashWindow();
         try
         {
-          SaveProfile(openFileDialog1.FileName, SelectedProfile);
+          SaveProfile(saveFileDialog.FileName, SelectedProfile);
         }
         catch (Exception ex)
         {
@@ -2523,9 +2523,9 @@ namespace ControlCameraStabilization.ViewModel
       // is hashed. Loading already dropped the file's own whitespace layout, so only the content
       // counts.
       MemoryStream memoryStream = new MemoryStream();
-      XmlTextWriter w2 = new XmlTextWriter(memoryStream, new UTF8Encoding(false));
-      w2.Formatting = System.Xml.Formatting.Indented;
-      doc.Save(w2);
+      XmlTextWriter xmlWriter = new XmlTextWriter(memoryStream, new UTF8Encoding(false));
+      xmlWriter.Formatting = System.Xml.Formatting.Indented;
+      doc.Save(xmlWriter);
       if (CheckSumInFile != ComputeHash(memoryStream))
       {
         throw new Exception("The checksum of the file is invalid.");
@@ -2839,18 +2839,18 @@ namespace ControlCameraStabilization.ViewModel
         return;
 
       CreateFolder("Profiles");
-      SaveFileDialog openFileDialog1 = new SaveFileDialog();
-      openFileDialog1.Filter = "ZenviTia profile (*.device.zenvitia)|*.device.zenvitia";
-      openFileDialog1.Title = "Please set the profile name";
-      openFileDialog1.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Profiles");
-      if (openFileDialog1.ShowDialog() == DialogResult.OK)
+      SaveFileDialog saveFileDialog = new SaveFileDialog();
+      saveFileDialog.Filter = "ZenviTia profile (*.device.zenvitia)|*.device.zenvitia";
+      saveFileDialog.Title = "Please set the profile name";
+      saveFileDialog.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Profiles");
+      if (saveFileDialog.ShowDialog() == DialogResult.OK)
       {
         App.ActivateSplashWindow();
         try
         {
           // название текущего файла, чтобы при сохранении в прошлую попытку не сохранилось 
-          SelectedProfile.ProfileFileName = openFileDialog1.FileName;
-          SaveDevice(openFileDialog1.FileName, SelectedProfile);
+          SelectedProfile.ProfileFileName = saveFileDialog.FileName;
+          SaveDevice(saveFileDialog.FileName, SelectedProfile);
         }
         catch (Exception ex)
         {
@@ -3131,17 +3131,17 @@ namespace ControlCameraStabilization.ViewModel
         return;
 
       CreateFolder("Profiles");
-      SaveFileDialog openFileDialog1 = new SaveFileDialog();
-      openFileDialog1.Filter = "ZenviTia profile (*.sensors.zenvitia)|*.sensors.zenvitia";
-      openFileDialog1.Title = "Please set the profile name";
-      openFileDialog1.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Profiles");
-      if (openFileDialog1.ShowDialog() == DialogResult.OK)
+      SaveFileDialog saveFileDialog = new SaveFileDialog();
+      saveFileDialog.Filter = "ZenviTia profile (*.sensors.zenvitia)|*.sensors.zenvitia";
+      saveFileDialog.Title = "Please set the profile name";
+      saveFileDialog.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Profiles");
+      if (saveFileDialog.ShowDialog() == DialogResult.OK)
       {
         App.ActivateSplashWindow();
         try
         {
-          SelectedProfile.ProfileFileName = openFileDialog1.FileName;
-          SaveSensors(openFileDialog1.FileName, SelectedProfile);
+          SelectedProfile.ProfileFileName = saveFileDialog.FileName;
+          SaveSensors(saveFileDialog.FileName, SelectedProfile);
         }
         catch (Exception ex)
         {
@@ -3553,7 +3553,7 @@ namespace ControlCameraStabilization.ViewModel
     #endregion
 
     // включение и выключение моторов, важна скорость работы десятки милисекунд 
-    private bool TurnONOFFMotors(bool IsChecked)
+    private bool TurnONOFFMotors(bool turnOn)
     {
       // Sends the motor command and returns the device's answer. The answer is read after the
       // call, so it only counts if the callback ran before TurnOnOffMotors returned. The 500 ms
@@ -3562,8 +3562,8 @@ namespace ControlCameraStabilization.ViewModel
       App.ActivateSplashWindow();
       try
       {
-        App.splashScreen.AddMessage(string.Format("TURN {0}", (IsChecked ? "ON" : "OFF")));
-        _dataService.TurnOnOffMotors(IsChecked, (result, e) =>
+        App.splashScreen.AddMessage(string.Format("TURN {0}", (turnOn ? "ON" : "OFF")));
+        _dataService.TurnOnOffMotors(turnOn, (result, e) =>
         {
           if (e != null)
           {
@@ -3571,7 +3571,7 @@ namespace ControlCameraStabilization.ViewModel
           }
           if (result == false)
           {
-            App.splashScreen.AddMessage(string.Format("TURN {0} is failed.", (IsChecked ? "ON" : "OFF")));
+            App.splashScreen.AddMessage(string.Format("TURN {0} is failed.", (turnOn ? "ON" : "OFF")));
           }
           IsCorect = result;
         });
@@ -3606,8 +3606,8 @@ namespace ControlCameraStabilization.ViewModel
       FolderBrowserDialog file = new FolderBrowserDialog();
       file.Description = "Please select the restore file";
       file.RootFolder = Environment.SpecialFolder.Personal;
-      string testPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "EEPROM");
-      file.SelectedPath = (Directory.GetDirectories(testPath).Count() > 0) ? System.IO.Path.Combine(testPath, Directory.GetDirectories(testPath).FirstOrDefault()) : testPath;
+      string eepromPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "EEPROM");
+      file.SelectedPath = (Directory.GetDirectories(eepromPath).Count() > 0) ? System.IO.Path.Combine(eepromPath, Directory.GetDirectories(eepromPath).FirstOrDefault()) : eepromPath;
       if (file.ShowDialog() == DialogResult.OK)
       {
         if (id_command == 1)
@@ -3928,15 +3928,15 @@ namespace ControlCameraStabilization.ViewModel
       {
         return;
       }
-      OpenFileDialog FileSt = new OpenFileDialog();
-      FileSt.Filter = "ZenviTia firmware (*.core.zenvitia;*.control.zenvitia)|*.core.zenvitia;*.control.zenvitia";
-      FileSt.Title = "Please select the update file";
-      FileSt.Multiselect = true;
-      FileSt.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Firmware");
+      OpenFileDialog openFileDialog = new OpenFileDialog();
+      openFileDialog.Filter = "ZenviTia firmware (*.core.zenvitia;*.control.zenvitia)|*.core.zenvitia;*.control.zenvitia";
+      openFileDialog.Title = "Please select the update file";
+      openFileDialog.Multiselect = true;
+      openFileDialog.InitialDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Firmware");
       CreateFolder("Firmware");
-      if (FileSt.ShowDialog() == DialogResult.OK)
+      if (openFileDialog.ShowDialog() == DialogResult.OK)
       {
-        UpdateFirmwares(FileSt.FileNames);
+        UpdateFirmwares(openFileDialog.FileNames);
       }
     }
     
@@ -4720,17 +4720,17 @@ namespace ControlCameraStabilization.ViewModel
         Disconnect();
 
         App.splashScreen.LoadComplete();
-        Window sL = sender as Window;
-        if (sL != null)
+        Window window = sender as Window;
+        if (window != null)
         {
           // все это ширина и высота из Settings
           if (setting.TabletWidth > 0)
           {
-            sL.Width = setting.TabletWidth;
+            window.Width = setting.TabletWidth;
           }
           if (setting.TabletHeight > 0)
           {
-            sL.Height = setting.TabletHeight;
+            window.Height = setting.TabletHeight;
           }
         }
       }
@@ -4755,11 +4755,11 @@ namespace ControlCameraStabilization.ViewModel
           return;
         }
         // сохраняем размеры окна
-        Window sL = sender as Window;
-        if (sL != null)
+        Window window = sender as Window;
+        if (window != null)
         {
-          setting.TabletWidth = sL.Width;
-          setting.TabletHeight = sL.Height;
+          setting.TabletWidth = window.Width;
+          setting.TabletHeight = window.Height;
         }
         setting.SaveSetting();
         // закрытие устройства
@@ -4828,10 +4828,10 @@ namespace ControlCameraStabilization.ViewModel
     #region == TabControl - on change tab == 
     public void TabControl_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
     {
-      System.Windows.Controls.TabControl item = sender as System.Windows.Controls.TabControl;
-      if (item != null)
+      System.Windows.Controls.TabControl tabControl = sender as System.Windows.Controls.TabControl;
+      if (tabControl != null)
       {
-        System.Windows.Controls.TabItem tab_item = item.SelectedItem as System.Windows.Controls.TabItem;
+        System.Windows.Controls.TabItem tab_item = tabControl.SelectedItem as System.Windows.Controls.TabItem;
         if (tab_item != null)
         {
           switch (tab_item.Header.ToString()) 
@@ -4857,16 +4857,16 @@ namespace ControlCameraStabilization.ViewModel
             // must list the tabs in their on-screen order.
             case "Help":
               e.Handled = true;
-              System.Windows.Controls.Grid g = item.Parent as System.Windows.Controls.Grid;
-              if (g != null)
+              System.Windows.Controls.Grid grid = tabControl.Parent as System.Windows.Controls.Grid;
+              if (grid != null)
               {
-                MaximaTabletMainPage MainPage = g.Parent as MaximaTabletMainPage;
+                MaximaTabletMainPage MainPage = grid.Parent as MaximaTabletMainPage;
                 if (MainPage != null)
                 {
                   MainPage.TransparentGrid.FullTextToDisplay = "Main_InformationTab";
                 }
               }
-              item.SelectedIndex = (int)CurrentlySelectedTab;
+              tabControl.SelectedIndex = (int)CurrentlySelectedTab;
               break;
           }
 
