@@ -30,7 +30,7 @@ namespace ControlCameraStabilization.ViewModel
       Zero
     }
 
-    private bool  ISDISCONNECTED = false;
+    private bool _isDisconnected = false;
 
     private enum AvailableTabs
     {
@@ -45,7 +45,7 @@ namespace ControlCameraStabilization.ViewModel
     private const int DEVICE_PROFILE_ID = -2;
     private const int SENSORS_PROFILE_ID = -3;
 
-    private string port_name = string.Empty;
+    private string _parkedPortName = string.Empty;
 
     private ProfileData _AllProfiles;
     private DeviceProfileData _DeviceProfile;
@@ -831,11 +831,11 @@ namespace ControlCameraStabilization.ViewModel
           _PortsName = value;
           // Restores the parked port only while nothing else is selected and the new list contains
           // it. The parked name is then cleared.
-          if (port_name != string.Empty && SelectedPortName == string.Empty && value.Contains(port_name))
+          if (_parkedPortName != string.Empty && SelectedPortName == string.Empty && value.Contains(_parkedPortName))
           {
             // чтобы port name оставался выбранным после connect - disconnect
-            SelectedPortName = port_name;
-            port_name = string.Empty;
+            SelectedPortName = _parkedPortName;
+            _parkedPortName = string.Empty;
           }
           NotifyPropertyChanged(() => PortsName);
         }
@@ -1172,7 +1172,7 @@ namespace ControlCameraStabilization.ViewModel
       }
     }
 
-    private bool _IsConfigMode { get; set; }
+    private bool _IsConfigMode;
 
     public bool IsConfigMode
     {
@@ -1539,7 +1539,7 @@ namespace ControlCameraStabilization.ViewModel
         }
 
         // Cleared so that the next lost-connection report is handled again by ClosedConnection.
-        ISDISCONNECTED = false;
+        _isDisconnected = false;
         // это место в интерфейсе, которое меняется, чтобы показать подключено ли устройство
         if (ConnectButton == "Disconnect")
         {
@@ -3995,12 +3995,12 @@ namespace ControlCameraStabilization.ViewModel
     // метод отключения устройства, если вдруг потеряли контакт с ним
     private void ClosedConnection(bool IsClosed)
     {
-      // Handles the data service reporting that the device stopped answering. ISDISCONNECTED
+      // Handles the data service reporting that the device stopped answering. _isDisconnected
       // latches after the first handling, so repeated reports do nothing until Connect clears it.
       // Disconnect only resets the displayed data; no Close call is made here.
       if(IsClosed == false)
         return;
-      if (!ISDISCONNECTED)
+      if (!_isDisconnected)
       {
         this.SetConnectButtonState(false);
         //отключаем вкладки в случае отключения устройства
@@ -4014,7 +4014,7 @@ namespace ControlCameraStabilization.ViewModel
         // повторное включение таймера
         CheckConnection.Start();
         // чтобы не отправлять команду на закрытия если уже отправленная закрытие раньше
-        ISDISCONNECTED = true;
+        _isDisconnected = true;
       }
     }
 
@@ -4808,7 +4808,7 @@ namespace ControlCameraStabilization.ViewModel
     #region == ComboBoxPortName - взять значения выбранного порта
     /// <summary>
     /// When a refresh of the port list removes the selected port from the combo box, the name is
-    /// parked in port_name and the selection is blanked. PortsName restores it once a later list
+    /// parked in _parkedPortName and the selection is blanked. PortsName restores it once a later list
     /// contains that port again.
     /// </summary>
     public void cbPortName_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
@@ -4819,8 +4819,8 @@ namespace ControlCameraStabilization.ViewModel
 
       if (e.RemovedItems.Contains(SelectedPortName))
       {
-        // port_name - keeps the connected port at the moment
-        port_name = SelectedPortName;
+        // _parkedPortName - keeps the connected port at the moment
+        _parkedPortName = SelectedPortName;
         SelectedPortName = string.Empty;
       }
     }
