@@ -3251,7 +3251,7 @@ namespace ControlCameraStabilization.ViewModel
 
     #region == CalibrationACC GYRO ==
     // sensor calibration: check the version
-    private void CalibrationACC(int sensor_type)
+    private void CalibrationACC(int imu)
     {
       // Only the accelerometer calibration asks for confirmation before starting.
       if (Xceed.Wpf.Toolkit.MessageBox.Show(string.Format("You are going to start the calibration of the acceleration sensor. This calibration is critical for the functionality of the device and can cause malfunctions in case it is not performed properly. See the user manual for the steps which must be performed for this calibration.{0}Do you want to continue the calibration of the acceleration sensor?", Environment.NewLine), "Question", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
@@ -3266,7 +3266,7 @@ namespace ControlCameraStabilization.ViewModel
           IsReadDebugEnv3 = false;
           // The second argument is 1 here and 6 in RestoreCalibrationACC. Polling resumes whatever
           // the result.
-          _dataService.CalibrationACC(sensor_type, 1, (result, e) =>
+          _dataService.CalibrationACC(imu, 1, (result, e) =>
           {
             if (e != null)
             {
@@ -3291,7 +3291,7 @@ namespace ControlCameraStabilization.ViewModel
     }
 
     // gyro calibration
-    private void CalibrationGYRO(int sensor_type)
+    private void CalibrationGYRO(int imu)
     {
       try
       {
@@ -3301,7 +3301,7 @@ namespace ControlCameraStabilization.ViewModel
         IsReadReadlTimeData = false;
         IsReadRealAngles = false;
         IsReadDebugEnv3 = false;
-        _dataService.CalibrationGYRO(sensor_type, 1, (result, e) =>
+        _dataService.CalibrationGYRO(imu, 1, (result, e) =>
         {
           if (e != null)
           {
@@ -3374,7 +3374,7 @@ namespace ControlCameraStabilization.ViewModel
     /// messages wait for its answer. The messages report the result of the first command, not the
     /// second.
     /// </summary>
-    private void RestoreCalibrationACC(int sensor_type)
+    private void RestoreCalibrationACC(int imu)
     {
       try
       {
@@ -3384,7 +3384,7 @@ namespace ControlCameraStabilization.ViewModel
         IsReadReadlTimeData = false;
         IsReadRealAngles = false;
         IsReadDebugEnv3 = false;
-        _dataService.CalibrationACC(sensor_type, 6, (result, e) =>
+        _dataService.CalibrationACC(imu, 6, (result, e) =>
         {
           App.splashScreen.AddMessage("Please wait", 10000);
           _dataService.CMD_ID_REQ_SET_USB_MODE_STM32((status, ex) =>
@@ -3412,7 +3412,7 @@ namespace ControlCameraStabilization.ViewModel
     }
 
     // убрал лишние дествия ПОТОМУ ЭТО НЕАКТУАЛЬНО ИЗ-ЗА НОВЫХ СЕНСОРНЫХ ТИПОВ
-    private void RestoreCalibractionGYRO(int sensor_type)
+    private void RestoreCalibractionGYRO(int imu)
     {
       try
       {
@@ -3422,7 +3422,7 @@ namespace ControlCameraStabilization.ViewModel
         IsReadReadlTimeData = false;
         IsReadRealAngles = false;
         IsReadDebugEnv3 = false;
-        _dataService.CalibrationGYRO(sensor_type, 6, (result, e) =>
+        _dataService.CalibrationGYRO(imu, 6, (result, e) =>
         {
           App.splashScreen.AddMessage("Please wait", 10000);
           _dataService.CMD_ID_REQ_SET_USB_MODE_STM32((status, ex) =>
