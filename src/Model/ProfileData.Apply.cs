@@ -5,7 +5,6 @@ using System.Windows;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-//#location ProfileData.cs
 namespace ControlCameraStabilization.Model
 {
     public partial class ProfileData : BaseClass, IXmlSerializable
