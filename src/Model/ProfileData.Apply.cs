@@ -20,53 +20,41 @@ namespace ControlCameraStabilization.Model
             // current value and the tuning values untouched.
             bool ProfileElementHasChanged = false;
             // Motors enabled
-            bool? Motors_Enabled_Value = null;
             // A null field in the profile means the value was not stored, so the current value is
             // kept and does not count as a change. Every field below follows this rule.
             if (ProfileFile.MotorsRoll != null)
             {
                 // The nullable comparison is lifted: a current null against a stored true or false
                 // counts as different, so the stored value is taken and the change is reported.
-                Motors_Enabled_Value = MotorsRoll;
-                if (Motors_Enabled_Value != ProfileFile.MotorsRoll)
+                if (MotorsRoll != ProfileFile.MotorsRoll)
                 {
                     MotorsRoll = ProfileFile.MotorsRoll;
                     ProfileElementHasChanged = true;
 
                 }
             }
-            // Here the temporary first holds the stored value for the null test, then is
-            // overwritten with the current value for the comparison. The result matches the roll
-            // check above.
-            Motors_Enabled_Value = ProfileFile.MotorsPitch;
-            if (Motors_Enabled_Value != null)
+            if (ProfileFile.MotorsPitch != null)
             {
-                Motors_Enabled_Value = MotorsPitch;
-                if (Motors_Enabled_Value != ProfileFile.MotorsPitch)
+                if (MotorsPitch != ProfileFile.MotorsPitch)
                 {
                     MotorsPitch = ProfileFile.MotorsPitch;
                     ProfileElementHasChanged = true;
                 }
             }
-            Motors_Enabled_Value = ProfileFile.MotorsYaw;
-            if (Motors_Enabled_Value != null)
+            if (ProfileFile.MotorsYaw != null)
             {
-                Motors_Enabled_Value = MotorsYaw;
-                if (Motors_Enabled_Value != ProfileFile.MotorsYaw)
+                if (MotorsYaw != ProfileFile.MotorsYaw)
                 {
                     MotorsYaw = ProfileFile.MotorsYaw;
                     ProfileElementHasChanged = true;
                 }
             }
             // PID
-            int? PID_value_i = null;
-            decimal? PID_value_f = null;
             // A value only counts as changed when it differs from the current one, so applying the
             // same profile twice reports false the second time.
             if (ProfileFile.Roll_P != null)
             {
-                PID_value_i = Roll_P;
-                if (PID_value_i != ProfileFile.Roll_P)
+                if (Roll_P != ProfileFile.Roll_P)
                 {
                     Roll_P = ProfileFile.Roll_P;
                     ProfileElementHasChanged = true;
@@ -74,8 +62,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Roll_I != null)
             {
-                PID_value_f = Roll_I;
-                if (PID_value_f != ProfileFile.Roll_I)
+                if (Roll_I != ProfileFile.Roll_I)
                 {
                     Roll_I = ProfileFile.Roll_I;
                     ProfileElementHasChanged = true;
@@ -83,8 +70,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Roll_D != null)
             {
-                PID_value_i = Roll_D;
-                if (PID_value_i != ProfileFile.Roll_D)
+                if (Roll_D != ProfileFile.Roll_D)
                 {
                     Roll_D = ProfileFile.Roll_D;
                     ProfileElementHasChanged = true;
@@ -92,8 +78,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Pitch_P != null)
             {
-                PID_value_i = Pitch_P;
-                if (PID_value_i != ProfileFile.Pitch_P)
+                if (Pitch_P != ProfileFile.Pitch_P)
                 {
                     Pitch_P = ProfileFile.Pitch_P;
                     ProfileElementHasChanged = true;
@@ -101,8 +86,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Pitch_I != null)
             {
-                PID_value_f = Pitch_I;
-                if (PID_value_f != ProfileFile.Pitch_I)
+                if (Pitch_I != ProfileFile.Pitch_I)
                 {
                     Pitch_I = ProfileFile.Pitch_I;
                     ProfileElementHasChanged = true;
@@ -110,8 +94,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Pitch_D != null)
             {
-                PID_value_i = Pitch_D;
-                if (PID_value_i != ProfileFile.Pitch_D)
+                if (Pitch_D != ProfileFile.Pitch_D)
                 {
                     Pitch_D = ProfileFile.Pitch_D;
                     ProfileElementHasChanged = true;
@@ -119,8 +102,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Yaw_P != null)
             {
-                PID_value_i = Yaw_P;
-                if (PID_value_i != ProfileFile.Yaw_P)
+                if (Yaw_P != ProfileFile.Yaw_P)
                 {
                     Yaw_P = ProfileFile.Yaw_P;
                     ProfileElementHasChanged = true;
@@ -128,8 +110,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Yaw_I != null)
             {
-                PID_value_f = Yaw_I;
-                if (PID_value_f != ProfileFile.Yaw_I)
+                if (Yaw_I != ProfileFile.Yaw_I)
                 {
                     Yaw_I = ProfileFile.Yaw_I;
                     ProfileElementHasChanged = true;
@@ -137,8 +118,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Yaw_D != null)
             {
-                PID_value_i = Yaw_D;
-                if (PID_value_i != ProfileFile.Yaw_D)
+                if (Yaw_D != ProfileFile.Yaw_D)
                 {
                     Yaw_D = ProfileFile.Yaw_D;
                     ProfileElementHasChanged = true;
@@ -152,8 +132,7 @@ namespace ControlCameraStabilization.Model
                 // values are skipped and never set the changed flag, even when they differ.
                 if (ProfileFile.Roll_Power != null)
                 {
-                    PID_value_i = Roll_Power;
-                    if (PID_value_i != ProfileFile.Roll_Power)
+                    if (Roll_Power != ProfileFile.Roll_Power)
                     {
                         Roll_Power = ProfileFile.Roll_Power;
                         ProfileElementHasChanged = true;
@@ -161,8 +140,7 @@ namespace ControlCameraStabilization.Model
                 }
                 if (ProfileFile.Pitch_Power != null)
                 {
-                    PID_value_i = Pitch_Power;
-                    if (PID_value_i != ProfileFile.Pitch_Power)
+                    if (Pitch_Power != ProfileFile.Pitch_Power)
                     {
                         Pitch_Power = ProfileFile.Pitch_Power;
                         ProfileElementHasChanged = true;
@@ -170,8 +148,7 @@ namespace ControlCameraStabilization.Model
                 }
                 if (ProfileFile.Yaw_Power != null)
                 {
-                    PID_value_i = Yaw_Power;
-                    if (PID_value_i != ProfileFile.Yaw_Power)
+                    if (Yaw_Power != ProfileFile.Yaw_Power)
                     {
                         Yaw_Power = ProfileFile.Yaw_Power;
                         ProfileElementHasChanged = true;
@@ -180,13 +157,11 @@ namespace ControlCameraStabilization.Model
             }
             // ======================================== CONFIGUATION TAB ========================================
 
-            bool? Bool_value = null;
             // RC direction, angle mode and speed values follow the same skip-on-null,
             // set-on-difference rule as the PID values.
             if (ProfileFile.RC_Roll_Inverse != null)
             {
-                Bool_value = RC_Roll_Inverse;
-                if (Bool_value != ProfileFile.RC_Roll_Inverse)
+                if (RC_Roll_Inverse != ProfileFile.RC_Roll_Inverse)
                 {
                     RC_Roll_Inverse = ProfileFile.RC_Roll_Inverse;
                     ProfileElementHasChanged = true;
@@ -194,8 +169,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Pitch_Inverse != null)
             {
-                Bool_value = RC_Pitch_Inverse;
-                if (Bool_value != ProfileFile.RC_Pitch_Inverse)
+                if (RC_Pitch_Inverse != ProfileFile.RC_Pitch_Inverse)
                 {
                     RC_Pitch_Inverse = ProfileFile.RC_Pitch_Inverse;
                     ProfileElementHasChanged = true;
@@ -203,8 +177,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Yaw_Inverse != null)
             {
-                Bool_value = RC_Yaw_Inverse;
-                if (Bool_value != ProfileFile.RC_Yaw_Inverse)
+                if (RC_Yaw_Inverse != ProfileFile.RC_Yaw_Inverse)
                 {
                     RC_Yaw_Inverse = ProfileFile.RC_Yaw_Inverse;
                     ProfileElementHasChanged = true;
@@ -213,8 +186,7 @@ namespace ControlCameraStabilization.Model
 
             if (ProfileFile.RC_Roll_Angle_mode != null)
             {
-                Bool_value = RC_Roll_Angle_mode;
-                if (Bool_value != ProfileFile.RC_Roll_Angle_mode)
+                if (RC_Roll_Angle_mode != ProfileFile.RC_Roll_Angle_mode)
                 {
                     RC_Roll_Angle_mode = ProfileFile.RC_Roll_Angle_mode;
                     ProfileElementHasChanged = true;
@@ -222,8 +194,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Pitch_Angle_mode != null)
             {
-                Bool_value = RC_Pitch_Angle_mode;
-                if (Bool_value != ProfileFile.RC_Pitch_Angle_mode)
+                if (RC_Pitch_Angle_mode != ProfileFile.RC_Pitch_Angle_mode)
                 {
                     RC_Pitch_Angle_mode = ProfileFile.RC_Pitch_Angle_mode;
                     ProfileElementHasChanged = true;
@@ -231,18 +202,15 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Yaw_Angle_mode != null)
             {
-                Bool_value = RC_Yaw_Angle_mode;
-                if (Bool_value != ProfileFile.RC_Yaw_Angle_mode)
+                if (RC_Yaw_Angle_mode != ProfileFile.RC_Yaw_Angle_mode)
                 {
                     RC_Yaw_Angle_mode = ProfileFile.RC_Yaw_Angle_mode;
                     ProfileElementHasChanged = true;
                 }
             }
-            int? Value = null;
             if (ProfileFile.RC_Roll_Speed != null)
             {
-                Value = RC_Roll_Speed;
-                if (Value != ProfileFile.RC_Roll_Speed)
+                if (RC_Roll_Speed != ProfileFile.RC_Roll_Speed)
                 {
                     RC_Roll_Speed = ProfileFile.RC_Roll_Speed;
                     ProfileElementHasChanged = true;
@@ -250,8 +218,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Pitch_Speed != null)
             {
-                Value = RC_Pitch_Speed;
-                if (Value != ProfileFile.RC_Pitch_Speed)
+                if (RC_Pitch_Speed != ProfileFile.RC_Pitch_Speed)
                 {
                     RC_Pitch_Speed = ProfileFile.RC_Pitch_Speed;
                     ProfileElementHasChanged = true;
@@ -259,8 +226,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Yaw_Speed != null)
             {
-                Value = RC_Yaw_Speed;
-                if (Value != ProfileFile.RC_Yaw_Speed)
+                if (RC_Yaw_Speed != ProfileFile.RC_Yaw_Speed)
                 {
                     RC_Yaw_Speed = ProfileFile.RC_Yaw_Speed;
                     ProfileElementHasChanged = true;
@@ -268,8 +234,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Deadband_Sub_Trim != null)
             {
-                Value = RC_Deadband_Sub_Trim;
-                if (Value != ProfileFile.RC_Deadband_Sub_Trim)
+                if (RC_Deadband_Sub_Trim != ProfileFile.RC_Deadband_Sub_Trim)
                 {
                     RC_Deadband_Sub_Trim = ProfileFile.RC_Deadband_Sub_Trim;
                     ProfileElementHasChanged = true;
@@ -278,8 +243,7 @@ namespace ControlCameraStabilization.Model
 
             if (ProfileFile.RC_Expo_Curve_Sub_Trim != null)
             {
-                Value = RC_Expo_Curve_Sub_Trim;
-                if (Value != ProfileFile.RC_Expo_Curve_Sub_Trim)
+                if (RC_Expo_Curve_Sub_Trim != ProfileFile.RC_Expo_Curve_Sub_Trim)
                 {
                     RC_Expo_Curve_Sub_Trim = ProfileFile.RC_Expo_Curve_Sub_Trim;
                     ProfileElementHasChanged = true;
@@ -288,8 +252,7 @@ namespace ControlCameraStabilization.Model
 
             if (ProfileFile.Follow_Roll_Pitch != null)
             {
-                Bool_value = Follow_Roll_Pitch;
-                if (Bool_value != ProfileFile.Follow_Roll_Pitch)
+                if (Follow_Roll_Pitch != ProfileFile.Follow_Roll_Pitch)
                 {
                     Follow_Roll_Pitch = ProfileFile.Follow_Roll_Pitch;
                     ProfileElementHasChanged = true;
@@ -297,8 +260,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Follow_Yaw != null)
             {
-                Bool_value = Follow_Yaw;
-                if (Bool_value != ProfileFile.Follow_Yaw)
+                if (Follow_Yaw != ProfileFile.Follow_Yaw)
                 {
                     Follow_Yaw = ProfileFile.Follow_Yaw;
                     ProfileElementHasChanged = true;
@@ -306,8 +268,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Follow_Pitch_Speed != null)
             {
-                Value = Follow_Pitch_Speed;
-                if (Value != ProfileFile.Follow_Pitch_Speed)
+                if (Follow_Pitch_Speed != ProfileFile.Follow_Pitch_Speed)
                 {
                     Follow_Pitch_Speed = ProfileFile.Follow_Pitch_Speed;
                     ProfileElementHasChanged = true;
@@ -315,19 +276,15 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Follow_Yaw_Speed != null)
             {
-                Value = Follow_Yaw_Speed;
-                if (Value != ProfileFile.Follow_Yaw_Speed)
+                if (Follow_Yaw_Speed != ProfileFile.Follow_Yaw_Speed)
                 {
                     Follow_Yaw_Speed = ProfileFile.Follow_Yaw_Speed;
                     ProfileElementHasChanged = true;
                 }
             }
-            // Follow_Deadband is compared through the decimal temporary, while the other follow
-            // values use the int temporary.
             if (ProfileFile.Follow_Deadband != null)
             {
-                PID_value_f = Follow_Deadband;
-                if (PID_value_f != ProfileFile.Follow_Deadband)
+                if (Follow_Deadband != ProfileFile.Follow_Deadband)
                 {
                     Follow_Deadband = ProfileFile.Follow_Deadband;
                     ProfileElementHasChanged = true;
@@ -335,8 +292,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.Follow_Expo_Curve != null)
             {
-                Value = Follow_Expo_Curve;
-                if (Value != ProfileFile.Follow_Expo_Curve)
+                if (Follow_Expo_Curve != ProfileFile.Follow_Expo_Curve)
                 {
                     Follow_Expo_Curve = ProfileFile.Follow_Expo_Curve;
                     ProfileElementHasChanged = true;
@@ -346,8 +302,7 @@ namespace ControlCameraStabilization.Model
             // MIX FOLLOW SETTINGS
             if (ProfileFile.FOLLOW_ROLL_MIX_START != null)
             {
-                Value = FOLLOW_ROLL_MIX_START;
-                if (Value != ProfileFile.FOLLOW_ROLL_MIX_START)
+                if (FOLLOW_ROLL_MIX_START != ProfileFile.FOLLOW_ROLL_MIX_START)
                 {
                     FOLLOW_ROLL_MIX_START = ProfileFile.FOLLOW_ROLL_MIX_START;
                     ProfileElementHasChanged = true;
@@ -355,8 +310,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.FOLLOW_ROLL_MIX_RANGE != null)
             {
-                Value = FOLLOW_ROLL_MIX_RANGE;
-                if (Value != ProfileFile.FOLLOW_ROLL_MIX_RANGE)
+                if (FOLLOW_ROLL_MIX_RANGE != ProfileFile.FOLLOW_ROLL_MIX_RANGE)
                 {
                     FOLLOW_ROLL_MIX_RANGE = ProfileFile.FOLLOW_ROLL_MIX_RANGE;
                     ProfileElementHasChanged = true;
@@ -365,8 +319,7 @@ namespace ControlCameraStabilization.Model
             // RC LOW-PASS
             if (ProfileFile.RC_Pitch_Lpf != null)
             {
-                Value = RC_Pitch_Lpf;
-                if (Value != ProfileFile.RC_Pitch_Lpf)
+                if (RC_Pitch_Lpf != ProfileFile.RC_Pitch_Lpf)
                 {
                     RC_Pitch_Lpf = ProfileFile.RC_Pitch_Lpf;
                     ProfileElementHasChanged = true;
@@ -374,8 +327,7 @@ namespace ControlCameraStabilization.Model
             }
             if (ProfileFile.RC_Yaw_Lpf != null)
             {
-                Value = RC_Yaw_Lpf;
-                if (Value != ProfileFile.RC_Yaw_Lpf)
+                if (RC_Yaw_Lpf != ProfileFile.RC_Yaw_Lpf)
                 {
                     RC_Yaw_Lpf = ProfileFile.RC_Yaw_Lpf;
                     ProfileElementHasChanged = true;
