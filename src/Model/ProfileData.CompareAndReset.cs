@@ -83,8 +83,8 @@ namespace ControlCameraStabilization.Model
             if (ENCODE_LIMIT_MAX_YAW_CALC != DeviceFileToCompare.ENCODE_LIMIT_MAX_YAW_CALC) { return true; }
 
             // Roll angle limits are compared only when both conditions hold: Config mode and
-            // SelectedApplicationMode equal to 1. Otherwise they never affect the result.
-            if (GlobalSettings.CurrentZenviTiaMode == GlobalSettings.ZenviTiaMode.Config && Properties.Settings.Default.SelectedApplicationMode == 1)
+            // the Advanced application mode. Otherwise they never affect the result.
+            if (GlobalSettings.CurrentZenviTiaMode == GlobalSettings.ZenviTiaMode.Config && Properties.Settings.Default.SelectedApplicationMode == (int)COMConnection.GlobalEnum.ApplicationMode.Advanced)
             {
                 if (RC_Roll_Min_Angle != DeviceFileToCompare.RC_Roll_Min_Angle) { return true; }
                 if (RC_Roll_Max_Angle != DeviceFileToCompare.RC_Roll_Max_Angle) { return true; }
