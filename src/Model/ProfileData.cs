@@ -857,9 +857,8 @@ namespace ControlCameraStabilization.Model
             // raises a change notification while the object is still being built.
             UriImage = "/ZenviTia Control;component/Image/Plus.png";
             FontCameraImu = FontFrameImu = FontWeights.Normal;
-            int defaultValue = 1;
-            // All six axis settings start at the Axis value whose numeric value is 1.
-            FRAME_AXIS_RIGHT = AXIS_RIGHT = GUI_AXIS_RIGHT = FRAME_AXIS_TOP = AXIS_TOP = GUI_AXIS_TOP = (Axis)defaultValue;
+            // All six axis settings start at Axis.X.
+            FRAME_AXIS_RIGHT = AXIS_RIGHT = GUI_AXIS_RIGHT = FRAME_AXIS_TOP = AXIS_TOP = GUI_AXIS_TOP = Axis.X;
             // An Id of -1 marks a profile that has not been given an Id yet.
             ProfileId = -1;
             WriteToDevice = Visibility.Hidden;
