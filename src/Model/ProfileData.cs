@@ -198,7 +198,7 @@ namespace ControlCameraStabilization.Model
         private int _Min_PanPID;
         private int _Max_PanPID;
 
-        private bool bIsInitialCalculation;
+        private bool _IsCalculatingPID;
 
         private bool _IsEnableFrameImu;
         private bool _BEEPER_MODE_ALARM;
@@ -1205,7 +1205,7 @@ namespace ControlCameraStabilization.Model
             {
                 _Roll_PID = value;
                 NotifyPropertyChanged(() => Roll_PID);
-                if (!bIsInitialCalculation && value != null)
+                if (!_IsCalculatingPID && value != null)
                     Roll_P = value;
             }
         }
@@ -1216,7 +1216,7 @@ namespace ControlCameraStabilization.Model
             {
                 _Pitch_PID = value;
                 NotifyPropertyChanged(() => Pitch_PID);
-                if (!bIsInitialCalculation && value != null)
+                if (!_IsCalculatingPID && value != null)
                     Pitch_P = value;
             }
         }
@@ -1227,7 +1227,7 @@ namespace ControlCameraStabilization.Model
             {
                 _Yaw_PID = value;
                 NotifyPropertyChanged(() => Yaw_PID);
-                if (!bIsInitialCalculation && value != null)
+                if (!_IsCalculatingPID && value != null)
                     Yaw_P = value;
             }
         }
@@ -1252,11 +1252,11 @@ namespace ControlCameraStabilization.Model
         /// </summary>
         public void Calculate_PID()
         {
-            bIsInitialCalculation = true;
+            _IsCalculatingPID = true;
             Roll_PID = Roll_P == null ? (int?)null : Math.Min(Math.Max(Roll_P.Value, Min_RollPID), Max_RollPID);
             Pitch_PID = Pitch_P == null ? (int?)null : Math.Min(Math.Max(Pitch_P.Value, Min_TiltPID), Max_TiltPID);
             Yaw_PID = Yaw_P == null ? (int?)null : Math.Min(Math.Max(Yaw_P.Value, Min_PanPID), Max_PanPID);
-            bIsInitialCalculation = false;
+            _IsCalculatingPID = false;
         }
 
         #endregion PID
