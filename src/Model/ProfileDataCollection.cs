@@ -44,13 +44,13 @@ namespace ControlCameraStabilization.Model
                         switch (reader.LocalName.ToLower())
                         {
                             case "productname":
-                                String productName = reader.ReadString();
+                                reader.ReadString();
                                 break;
                             case "version":
-                                String version = reader.ReadString();
+                                reader.ReadString();
                                 break;
                             case "checksum":
-                                String checkSum = reader.ReadString();
+                                reader.ReadString();
                                 break;
                             default:
                                 // A nested switch cannot break the enclosing while, so a jump
