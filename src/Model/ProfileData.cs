@@ -407,7 +407,7 @@ namespace ControlCameraStabilization.Model
                                                     // Any text other than "on" turns the motor off.
                                                     // Setting MotorsRoll also sets OUTPUT_ROLL, so
                                                     // loading a profile changes that value as well.
-                                                    MotorsRoll = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    MotorsRoll = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "p":
                                                     // int.Parse and decimal.Parse throw on empty or
@@ -448,7 +448,7 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "motor":
-                                                    MotorsPitch = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    MotorsPitch = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "p":
                                                     Pitch_P = int.Parse(reader.ReadString());
@@ -476,7 +476,7 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "motor":
-                                                    MotorsYaw = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    MotorsYaw = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "p":
                                                     Yaw_P = int.Parse(reader.ReadString());
@@ -517,7 +517,7 @@ namespace ControlCameraStabilization.Model
                                                     // Only "reverse" sets the inverse flag. Any other
                                                     // text, including "Standard" written by WriteXml,
                                                     // clears it.
-                                                    RC_Roll_Inverse = reader.ReadString().ToLower() == "reverse" ? true : false;
+                                                    RC_Roll_Inverse = reader.ReadString().ToLower() == "reverse";
                                                     break;
                                                 case "speed":
                                                     RC_Roll_Speed = int.Parse(reader.ReadString());
@@ -526,7 +526,7 @@ namespace ControlCameraStabilization.Model
                                                     // Only "angle" selects angle mode. Any other text,
                                                     // such as "Speed", sets RC_Roll_Angle_mode to false.
                                                     // RC_Roll_Speed_Mode is not touched here.
-                                                    RC_Roll_Angle_mode = reader.ReadString().ToLower() == "angle" ? true : false;
+                                                    RC_Roll_Angle_mode = reader.ReadString().ToLower() == "angle";
                                                     break;
                                                 case "angle":
                                                     // Min and max angles are read and then discarded.
@@ -558,13 +558,13 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "direction":
-                                                    RC_Pitch_Inverse = reader.ReadString().ToLower() == "reverse" ? true : false;
+                                                    RC_Pitch_Inverse = reader.ReadString().ToLower() == "reverse";
                                                     break;
                                                 case "speed":
                                                     RC_Pitch_Speed = int.Parse(reader.ReadString());
                                                     break;
                                                 case "mode":
-                                                    RC_Pitch_Angle_mode = reader.ReadString().ToLower() == "angle" ? true : false;
+                                                    RC_Pitch_Angle_mode = reader.ReadString().ToLower() == "angle";
                                                     break;
                                                 case "angle":
                                                     while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
@@ -593,13 +593,13 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "direction":
-                                                    RC_Yaw_Inverse = reader.ReadString().ToLower() == "reverse" ? true : false;
+                                                    RC_Yaw_Inverse = reader.ReadString().ToLower() == "reverse";
                                                     break;
                                                 case "speed":
                                                     RC_Yaw_Speed = int.Parse(reader.ReadString());
                                                     break;
                                                 case "mode":
-                                                    RC_Yaw_Angle_mode = reader.ReadString().ToLower() == "angle" ? true : false;
+                                                    RC_Yaw_Angle_mode = reader.ReadString().ToLower() == "angle";
                                                     break;
                                                 case "angle":
                                                     while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
@@ -669,7 +669,7 @@ namespace ControlCameraStabilization.Model
                                                     // In the Follow group, the "Tilt" section maps to
                                                     // Follow_Roll_Pitch. The element names and the
                                                     // property names do not follow the same axis naming.
-                                                    Follow_Roll_Pitch = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    Follow_Roll_Pitch = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "speed":
                                                     Follow_Pitch_Speed = int.Parse(reader.ReadString());
@@ -685,7 +685,7 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "follow":
-                                                    Follow_Yaw = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    Follow_Yaw = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "speed":
                                                     Follow_Yaw_Speed = int.Parse(reader.ReadString());
