@@ -6,12 +6,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Windows;
-using Assembly = System.Reflection.Assembly;
-using FileNotFoundException = System.IO.FileNotFoundException;
-using Directory = System.IO.Directory;
-using File = System.IO.File;
-using DateTime = System.DateTime;
-using Environment = System.Environment;
 
 namespace ControlCameraStabilization.Model
 {
