@@ -85,50 +85,50 @@ namespace ControlCameraStabilization.Model
                 // The loop stops at the first end tag, which closes the enclosing element.
                 while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
                 {
-                    string sSectionName = reader.LocalName.ToLower();
+                    string elementName = reader.LocalName.ToLower();
 
-                    if (sSectionName == "header")
+                    if (elementName == "header")
                     {
                         // Header values are read only to move the reader forward; nothing from
                         // them is stored or checked.
                         while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
                         {
                             // An element name not listed here stops the scan of this section.
-                            sSectionName = reader.LocalName.ToLower();
+                            elementName = reader.LocalName.ToLower();
 
-                            if (sSectionName == "productname")
+                            if (elementName == "productname")
                             {
                                 // ReadString leaves the reader on this element's end tag, so the
                                 // next Read moves on to the following sibling.
                                 reader.ReadString();
                             }
-                            else if (sSectionName == "version")
+                            else if (elementName == "version")
                             {
                                 reader.ReadString();
                             }
-                            else if (sSectionName == "checksum")
+                            else if (elementName == "checksum")
                             {
                                 reader.ReadString();
                             }
                             else break;
                         }
                     }
-                    else if (sSectionName == "encoders")
+                    else if (elementName == "encoders")
                     {
                         while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
                         {
                             // Axes may come in any order, and a repeated axis overwrites the
                             // earlier values. An axis or value missing from the file leaves its
                             // field unchanged.
-                            sSectionName = reader.LocalName.ToLower();
+                            elementName = reader.LocalName.ToLower();
 
-                            if (sSectionName == "roll")
+                            if (elementName == "roll")
                             {
                                 while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
                                 {
-                                    sSectionName = reader.LocalName.ToLower();
+                                    elementName = reader.LocalName.ToLower();
 
-                                    if (sSectionName == "efo")
+                                    if (elementName == "efo")
                                     {
                                         // int.Parse throws on empty, non-numeric or out-of-range
                                         // text, for example "83" gives 83 but "83.5" throws.
@@ -136,43 +136,43 @@ namespace ControlCameraStabilization.Model
                                         // whole load.
                                         ENCODER_FLD_OFFSET_ROLL = int.Parse(reader.ReadString());
                                     }
-                                    else if (sSectionName == "zero")
+                                    else if (elementName == "zero")
                                     {
                                         ENCODER_OFFSET_ROLL = int.Parse(reader.ReadString());
                                     }
                                     else break;
                                 }
                             }
-                            else if (sSectionName == "tilt")
+                            else if (elementName == "tilt")
                             {
                                 while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
                                 {
-                                    sSectionName = reader.LocalName.ToLower();
+                                    elementName = reader.LocalName.ToLower();
 
-                                    if (sSectionName == "efo")
+                                    if (elementName == "efo")
                                     {
                                         // The Tilt element feeds the PITCH fields.
                                         ENCODER_FLD_OFFSET_PITCH = int.Parse(reader.ReadString());
                                     }
-                                    else if (sSectionName == "zero")
+                                    else if (elementName == "zero")
                                     {
                                         ENCODER_OFFSET_PITCH = int.Parse(reader.ReadString());
                                     }
                                     else break;
                                 }
                             }
-                            else if (sSectionName == "pan")
+                            else if (elementName == "pan")
                             {
                                 while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
                                 {
-                                    sSectionName = reader.LocalName.ToLower();
+                                    elementName = reader.LocalName.ToLower();
 
-                                    if (sSectionName == "efo")
+                                    if (elementName == "efo")
                                     {
                                         // The Pan element feeds the YAW fields.
                                         ENCODER_FLD_OFFSET_YAW = int.Parse(reader.ReadString());
                                     }
-                                    else if (sSectionName == "zero")
+                                    else if (elementName == "zero")
                                     {
                                         ENCODER_OFFSET_YAW = int.Parse(reader.ReadString());
                                     }
