@@ -198,7 +198,7 @@ namespace ControlCameraStabilization.Model
         private int _Min_PanPID;
         private int _Max_PanPID;
 
-        private bool bIsInitialCalculation;
+        private bool _IsCalculatingPID;
 
         private bool _IsEnableFrameImu;
         private bool _BEEPER_MODE_ALARM;
@@ -407,7 +407,7 @@ namespace ControlCameraStabilization.Model
                                                     // Any text other than "on" turns the motor off.
                                                     // Setting MotorsRoll also sets OUTPUT_ROLL, so
                                                     // loading a profile changes that value as well.
-                                                    MotorsRoll = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    MotorsRoll = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "p":
                                                     // int.Parse and decimal.Parse throw on empty or
@@ -448,7 +448,7 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "motor":
-                                                    MotorsPitch = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    MotorsPitch = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "p":
                                                     Pitch_P = int.Parse(reader.ReadString());
@@ -476,7 +476,7 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "motor":
-                                                    MotorsYaw = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    MotorsYaw = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "p":
                                                     Yaw_P = int.Parse(reader.ReadString());
@@ -517,7 +517,7 @@ namespace ControlCameraStabilization.Model
                                                     // Only "reverse" sets the inverse flag. Any other
                                                     // text, including "Standard" written by WriteXml,
                                                     // clears it.
-                                                    RC_Roll_Inverse = reader.ReadString().ToLower() == "reverse" ? true : false;
+                                                    RC_Roll_Inverse = reader.ReadString().ToLower() == "reverse";
                                                     break;
                                                 case "speed":
                                                     RC_Roll_Speed = int.Parse(reader.ReadString());
@@ -526,7 +526,7 @@ namespace ControlCameraStabilization.Model
                                                     // Only "angle" selects angle mode. Any other text,
                                                     // such as "Speed", sets RC_Roll_Angle_mode to false.
                                                     // RC_Roll_Speed_Mode is not touched here.
-                                                    RC_Roll_Angle_mode = reader.ReadString().ToLower() == "angle" ? true : false;
+                                                    RC_Roll_Angle_mode = reader.ReadString().ToLower() == "angle";
                                                     break;
                                                 case "angle":
                                                     // Min and max angles are read and then discarded.
@@ -558,13 +558,13 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "direction":
-                                                    RC_Pitch_Inverse = reader.ReadString().ToLower() == "reverse" ? true : false;
+                                                    RC_Pitch_Inverse = reader.ReadString().ToLower() == "reverse";
                                                     break;
                                                 case "speed":
                                                     RC_Pitch_Speed = int.Parse(reader.ReadString());
                                                     break;
                                                 case "mode":
-                                                    RC_Pitch_Angle_mode = reader.ReadString().ToLower() == "angle" ? true : false;
+                                                    RC_Pitch_Angle_mode = reader.ReadString().ToLower() == "angle";
                                                     break;
                                                 case "angle":
                                                     while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
@@ -593,13 +593,13 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "direction":
-                                                    RC_Yaw_Inverse = reader.ReadString().ToLower() == "reverse" ? true : false;
+                                                    RC_Yaw_Inverse = reader.ReadString().ToLower() == "reverse";
                                                     break;
                                                 case "speed":
                                                     RC_Yaw_Speed = int.Parse(reader.ReadString());
                                                     break;
                                                 case "mode":
-                                                    RC_Yaw_Angle_mode = reader.ReadString().ToLower() == "angle" ? true : false;
+                                                    RC_Yaw_Angle_mode = reader.ReadString().ToLower() == "angle";
                                                     break;
                                                 case "angle":
                                                     while (reader.Read() && reader.MoveToContent() == XmlNodeType.Element)
@@ -669,7 +669,7 @@ namespace ControlCameraStabilization.Model
                                                     // In the Follow group, the "Tilt" section maps to
                                                     // Follow_Roll_Pitch. The element names and the
                                                     // property names do not follow the same axis naming.
-                                                    Follow_Roll_Pitch = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    Follow_Roll_Pitch = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "speed":
                                                     Follow_Pitch_Speed = int.Parse(reader.ReadString());
@@ -685,7 +685,7 @@ namespace ControlCameraStabilization.Model
                                             switch (reader.LocalName.ToLower())
                                             {
                                                 case "follow":
-                                                    Follow_Yaw = reader.ReadString().ToLower() == "on" ? true : false;
+                                                    Follow_Yaw = reader.ReadString().ToLower() == "on";
                                                     break;
                                                 case "speed":
                                                     Follow_Yaw_Speed = int.Parse(reader.ReadString());
@@ -857,9 +857,8 @@ namespace ControlCameraStabilization.Model
             // raises a change notification while the object is still being built.
             UriImage = "/ZenviTia Control;component/Image/Plus.png";
             FontCameraImu = FontFrameImu = FontWeights.Normal;
-            int defaultValue = 1;
-            // All six axis settings start at the Axis value whose numeric value is 1.
-            FRAME_AXIS_RIGHT = AXIS_RIGHT = GUI_AXIS_RIGHT = FRAME_AXIS_TOP = AXIS_TOP = GUI_AXIS_TOP = (Axis)defaultValue;
+            // All six axis settings start at Axis.X.
+            FRAME_AXIS_RIGHT = AXIS_RIGHT = GUI_AXIS_RIGHT = FRAME_AXIS_TOP = AXIS_TOP = GUI_AXIS_TOP = Axis.X;
             // An Id of -1 marks a profile that has not been given an Id yet.
             ProfileId = -1;
             WriteToDevice = Visibility.Hidden;
@@ -1206,7 +1205,7 @@ namespace ControlCameraStabilization.Model
             {
                 _Roll_PID = value;
                 NotifyPropertyChanged(() => Roll_PID);
-                if (!bIsInitialCalculation && value != null)
+                if (!_IsCalculatingPID && value != null)
                     Roll_P = value;
             }
         }
@@ -1217,7 +1216,7 @@ namespace ControlCameraStabilization.Model
             {
                 _Pitch_PID = value;
                 NotifyPropertyChanged(() => Pitch_PID);
-                if (!bIsInitialCalculation && value != null)
+                if (!_IsCalculatingPID && value != null)
                     Pitch_P = value;
             }
         }
@@ -1228,7 +1227,7 @@ namespace ControlCameraStabilization.Model
             {
                 _Yaw_PID = value;
                 NotifyPropertyChanged(() => Yaw_PID);
-                if (!bIsInitialCalculation && value != null)
+                if (!_IsCalculatingPID && value != null)
                     Yaw_P = value;
             }
         }
@@ -1253,11 +1252,11 @@ namespace ControlCameraStabilization.Model
         /// </summary>
         public void Calculate_PID()
         {
-            bIsInitialCalculation = true;
+            _IsCalculatingPID = true;
             Roll_PID = Roll_P == null ? (int?)null : Math.Min(Math.Max(Roll_P.Value, Min_RollPID), Max_RollPID);
             Pitch_PID = Pitch_P == null ? (int?)null : Math.Min(Math.Max(Pitch_P.Value, Min_TiltPID), Max_TiltPID);
             Yaw_PID = Yaw_P == null ? (int?)null : Math.Min(Math.Max(Yaw_P.Value, Min_PanPID), Max_PanPID);
-            bIsInitialCalculation = false;
+            _IsCalculatingPID = false;
         }
 
         #endregion PID
