@@ -56,10 +56,10 @@ namespace ControlCameraStabilization.Controls
         {
             if (_CurrentControl == null) return;
 
-            Button sended = sender as Button;
-            if (sended == null) return;
+            Button button = sender as Button;
+            if (button == null) return;
 
-            _CurrentControl.InsertText((string)sended.Content);
+            _CurrentControl.InsertText((string)button.Content);
         }
 
         private void btnEnter_Click(object sender, RoutedEventArgs e)
@@ -78,7 +78,7 @@ namespace ControlCameraStabilization.Controls
             this.Close();
         }
 
-        private void btnEsc_Click(object sender, RoutedEventArgs e)
+        private void btnDel_Click(object sender, RoutedEventArgs e)
         {
             if (_CurrentControl == null) return;
 
@@ -124,28 +124,28 @@ namespace ControlCameraStabilization.Controls
             // a field at 300 px gives Left = 200.
             double dpiFactorX = 96.0 * source.CompositionTarget.TransformToDevice.M11;
             double dpiFactorY = 96.0 * source.CompositionTarget.TransformToDevice.M22;
-            double screenWidth = sourceControl.PointToScreen(new Point(0, 0)).X * 96.0 / dpiFactorX;
-            double screenHeight = sourceControl.PointToScreen(new Point(0, 0)).Y * 96.0 / dpiFactorY;
+            double fieldLeft = sourceControl.PointToScreen(new Point(0, 0)).X * 96.0 / dpiFactorX;
+            double fieldTop = sourceControl.PointToScreen(new Point(0, 0)).Y * 96.0 / dpiFactorY;
 
             // Opens to the right of the field when it fits. Otherwise it shifts left by its own
             // width plus the field's width.
-            if ((screenWidth + ActualWidth) < (Application.Current.MainWindow.Left + Application.Current.MainWindow.ActualWidth) && (screenWidth + ActualWidth) < SystemParameters.VirtualScreenWidth)
+            if ((fieldLeft + ActualWidth) < (Application.Current.MainWindow.Left + Application.Current.MainWindow.ActualWidth) && (fieldLeft + ActualWidth) < SystemParameters.VirtualScreenWidth)
             {
-                this.Left = screenWidth;
+                this.Left = fieldLeft;
             }
             else
             {
-                this.Left = screenWidth - this.ActualWidth - sourceControl.ActualWidth;
+                this.Left = fieldLeft - this.ActualWidth - sourceControl.ActualWidth;
             }
 
             // Opens below the field when it fits, otherwise directly above it.
-            if ((screenHeight + ActualHeight) < (Application.Current.MainWindow.Top + Application.Current.MainWindow.ActualHeight) && (screenHeight + ActualHeight) < SystemParameters.VirtualScreenHeight)
+            if ((fieldTop + ActualHeight) < (Application.Current.MainWindow.Top + Application.Current.MainWindow.ActualHeight) && (fieldTop + ActualHeight) < SystemParameters.VirtualScreenHeight)
             {
-                this.Top = screenHeight + sourceControl.ActualHeight;
+                this.Top = fieldTop + sourceControl.ActualHeight;
             }
             else
             {
-                this.Top = screenHeight - this.ActualHeight;
+                this.Top = fieldTop - this.ActualHeight;
             }
         }
 
@@ -179,7 +179,7 @@ namespace ControlCameraStabilization.Controls
                 case Key.Tab:
                 case Key.Return: btnEnter.RaiseEvent(new RoutedEventArgs(Button.ClickEvent)); break;
                 case Key.Back:
-                    btnEsc.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+                    btnDel.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
                     break;
                 // All three separator keys type the culture's separator, whichever one was
                 // pressed.
