@@ -6,10 +6,10 @@ namespace ControlCameraStabilization.Controls
     public partial class HelpRepeatButton : UserControl
     {
         /// <summary>
-        /// Static, so every help button shares the last grid passed to SetMainTextBox; until it is
+        /// Static, so every help button shares the last grid passed to SetHelpOverlay; until it is
         /// set, Info_Click will throw.
         /// </summary>
-        static TransparentGrid MainTextBox = null;
+        static TransparentGrid HelpOverlay = null;
         public HelpRepeatButton()
         {
             InitializeComponent();
@@ -42,14 +42,14 @@ namespace ControlCameraStabilization.Controls
         public void Info_Click(object sender, RoutedEventArgs e)
         {
             // A help text that is already showing is not replaced.
-            if (MainTextBox.Visibility != Visibility.Visible)
+            if (HelpOverlay.Visibility != Visibility.Visible)
             {
-                MainTextBox.FullTextToDisplay = FullPath;
+                HelpOverlay.FullTextToDisplay = FullPath;
             }
         }
-        public void SetMainTextBox(TransparentGrid RTB)
+        public void SetHelpOverlay(TransparentGrid overlay)
         {
-            MainTextBox = RTB;
+            HelpOverlay = overlay;
         }
     }
 }

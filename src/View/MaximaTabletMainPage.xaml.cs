@@ -14,7 +14,7 @@ namespace ControlCameraStabilization.View
         {
             InitializeComponent();
             // Every help button shows its text in this page's overlay.
-            HelpButton.SetMainTextBox(TransparentGrid);
+            HelpButton.SetHelpOverlay(TransparentGrid);
         }
 
         /// <summary>
