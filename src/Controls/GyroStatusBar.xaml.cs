@@ -30,14 +30,14 @@ namespace ControlCameraStabilization.Controls
         }
 
         /// <summary>
-        /// Stops SetValue from re-entering itself while it is already running.
+        /// Stops SetIndicatorPosition from re-entering itself while it is already running.
         /// </summary>
         private bool isValueChangeInProgress;
 
         /// <summary>
         /// The newValue argument is ignored and the current Value is read instead.
         /// </summary>
-        private void SetValue(decimal newValue)
+        private void SetIndicatorPosition(decimal newValue)
         {
             if (isValueChangeInProgress)
                 return;
@@ -92,13 +92,13 @@ namespace ControlCameraStabilization.Controls
                 }
                 else
                 {
-                    SetValue(Value);
+                    SetIndicatorPosition(Value);
                 }
             }
             else
             {
                 lowLimit.Content = String.Empty;
-                SetValue(Value);
+                SetIndicatorPosition(Value);
             }
         }
 
@@ -118,13 +118,13 @@ namespace ControlCameraStabilization.Controls
                 }
                 else
                 {
-                    SetValue(Value);
+                    SetIndicatorPosition(Value);
                 }
             }
             else
             {
                 highLimit.Content = String.Empty;
-                SetValue(Value);
+                SetIndicatorPosition(Value);
             }
         }
 
@@ -192,7 +192,7 @@ namespace ControlCameraStabilization.Controls
             if (control == null)
                 return;
 
-            control.SetValue((decimal)e.NewValue);
+            control.SetIndicatorPosition((decimal)e.NewValue);
         }
 
         //
