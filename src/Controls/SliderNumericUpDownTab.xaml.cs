@@ -49,16 +49,16 @@ namespace ControlCameraStabilization.Controls
                 object findNameObj = slider.Template.FindName("3_T", slider);
                 if (findNameObj != null)
                 {
-                    Thumb findName = findNameObj as Thumb;
-                    if (findName != null)
+                    Thumb thumb = findNameObj as Thumb;
+                    if (thumb != null)
                     {
                         if (newValue.HasValue)
                         {
-                            findName.Visibility = Visibility.Visible;
+                            thumb.Visibility = Visibility.Visible;
                         }
                         else
                         {
-                            findName.Visibility = Visibility.Collapsed;
+                            thumb.Visibility = Visibility.Collapsed;
                         }
                     }
                 }
@@ -405,29 +405,29 @@ namespace ControlCameraStabilization.Controls
         /// </summary>
         public double MakeFit(TextBox textbox, double MaxFontSize = 22)
         {
-            double maxFont = MaxFontSize;
+            double fontSize = MaxFontSize;
 
-            textbox.FontSize = maxFont;
+            textbox.FontSize = fontSize;
             Rect lastRect = textbox.GetRectFromCharacterIndex(textbox.Text.Length);
 
-            double Right = lastRect.Right;
-            double Bottom = lastRect.Bottom;
+            double right = lastRect.Right;
+            double bottom = lastRect.Bottom;
 
-            double MaxWidth = textbox.ActualWidth - (textbox.Padding.Right + textbox.Padding.Left);
-            double MaxHeight = textbox.ActualHeight - (textbox.Padding.Top + textbox.Padding.Bottom);
+            double maxWidth = textbox.ActualWidth - (textbox.Padding.Right + textbox.Padding.Left);
+            double maxHeight = textbox.ActualHeight - (textbox.Padding.Top + textbox.Padding.Bottom);
 
-            while (maxFont > 1 && ((Right >= MaxWidth) || (Bottom >= MaxHeight)))
+            while (fontSize > 1 && ((right >= maxWidth) || (bottom >= maxHeight)))
             {
-                maxFont--;
+                fontSize--;
 
-                textbox.FontSize = maxFont;
+                textbox.FontSize = fontSize;
                 lastRect = textbox.GetRectFromCharacterIndex(textbox.Text.Length);
 
-                Right = lastRect.Right;
-                Bottom = lastRect.Bottom;
+                right = lastRect.Right;
+                bottom = lastRect.Bottom;
             }
 
-            return maxFont;
+            return fontSize;
         }
 
         private void txtValue_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
