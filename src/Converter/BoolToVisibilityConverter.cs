@@ -15,8 +15,7 @@ namespace ControlCameraStabilization.Converter
         {
             // Any value Convert.ToBoolean accepts works; null becomes false and therefore
             // Collapsed, and an unparsable string throws.
-            Visibility result = System.Convert.ToBoolean(value) == true ? Visibility.Visible : Visibility.Collapsed;
-            return result;
+            return System.Convert.ToBoolean(value) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -14,13 +14,12 @@ namespace ControlCameraStabilization.Converter
             //Converts an absolute value to a percentage value (based on an absolut maximum value)
 
             //input variables:
-            double inputVariables = System.Convert.ToDouble(value);
+            double inputValue = System.Convert.ToDouble(value);
             // A parameter of 0 gives infinity; a null parameter converts to 0 and so also gives
             // infinity.
-            double InputConvert = 1 / System.Convert.ToDouble(parameter);
-            double OutputPercentage = inputVariables * InputConvert;
+            double scale = 1 / System.Convert.ToDouble(parameter);
 
-            return OutputPercentage;
+            return inputValue * scale;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
