@@ -19,11 +19,11 @@ namespace ControlCameraStabilization.Skins
             List<MetroColor> colorList = new List<MetroColor>();
             ResourceDictionary colorDictionary = new ResourceDictionary() { Source = new Uri("Skins/ColorDictionary.xaml", UriKind.RelativeOrAbsolute) };
 
-            foreach (var value in colorDictionary.Keys.Cast<object>().OrderBy(key => key.ToString(), StringComparer.Ordinal))
+            foreach (var colorKey in colorDictionary.Keys.Cast<object>().OrderBy(key => key.ToString(), StringComparer.Ordinal))
             {
 
-                Brush colorBrush = colorDictionary[value] as Brush;
-                colorList.Add(new MetroColor(value.ToString(), colorBrush));
+                Brush colorBrush = colorDictionary[colorKey] as Brush;
+                colorList.Add(new MetroColor(colorKey.ToString(), colorBrush));
 
             }
 

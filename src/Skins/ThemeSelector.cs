@@ -147,7 +147,7 @@ namespace ControlCameraStabilization.Skins
                 }
 
                 // ToList takes a copy, so the loop can remove items from the live collection.
-                foreach (ThemeResourceDictionary res in targetElement.Resources.MergedDictionaries.OfType<ThemeResourceDictionary>().Select(item => item).ToList())
+                foreach (ThemeResourceDictionary res in targetElement.Resources.MergedDictionaries.OfType<ThemeResourceDictionary>().ToList())
                 {
                     if (dictionary != res)
                     {
