@@ -22,14 +22,14 @@ namespace ControlCameraStabilization.View.AdvancedMode.Advanced
         private void Expander_GotTouchCapture(object sender, TouchEventArgs e)
         {
             // The sender must be an Expander.
-            Expander Exp = sender as Expander;
-            if (Exp.IsExpanded == true)
+            Expander expander = sender as Expander;
+            if (expander.IsExpanded)
             {
-                Exp.IsExpanded = false;
+                expander.IsExpanded = false;
             }
-            else if (Exp.IsExpanded == false)
+            else if (!expander.IsExpanded)
             {
-                Exp.IsExpanded = true;
+                expander.IsExpanded = true;
             }
         }
 
