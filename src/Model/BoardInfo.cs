@@ -214,10 +214,10 @@ namespace ControlCameraStabilization.Model
         public CHECK_VERSION CheckCoreVersion()
         {
             // Both bounds are inclusive: a number equal to either limit passes.
-            if(FRW_EXTRA_ID_NUMBER < (decimal)GlobalSettings.OldestAllowedCoreFirmwareVersion)
+            if(FRW_EXTRA_ID_NUMBER < GlobalSettings.OldestAllowedCoreFirmwareVersion)
                 return CHECK_VERSION.CLOSE_OLD;
 
-            if (FRW_EXTRA_ID_NUMBER > (decimal)GlobalSettings.NewestAllowedCoreFirmwareVersion)
+            if (FRW_EXTRA_ID_NUMBER > GlobalSettings.NewestAllowedCoreFirmwareVersion)
                 return CHECK_VERSION.CLOSE_NEW;
 
 
@@ -264,13 +264,13 @@ namespace ControlCameraStabilization.Model
             if (FIRMWARE_VER == null)
                 return CHECK_VERSION.CLOSE_OLD;
 
-            if (FIRMWARE_VER_NUMBER < (decimal)GlobalSettings.OldestAllowedControlFirmwareVersion)
+            if (FIRMWARE_VER_NUMBER < GlobalSettings.OldestAllowedControlFirmwareVersion)
                 return CHECK_VERSION.CLOSE_OLD;
-            if (FIRMWARE_VER_NUMBER > (decimal)GlobalSettings.NewestAllowedControlFirmwareVersion)
+            if (FIRMWARE_VER_NUMBER > GlobalSettings.NewestAllowedControlFirmwareVersion)
                 return CHECK_VERSION.CLOSE_NEW;
 
             // Inside the allowed range, 211 and below give HIDE and 212 and above give ALL.
-            if (FIRMWARE_VER_NUMBER >= (decimal)GlobalSettings.OldestAllowedControlFirmwareVersion && FIRMWARE_VER_NUMBER <= 211)
+            if (FIRMWARE_VER_NUMBER >= GlobalSettings.OldestAllowedControlFirmwareVersion && FIRMWARE_VER_NUMBER <= 211)
                 return CHECK_VERSION.HIDE;
             else if (FIRMWARE_VER_NUMBER>=212)
                 return CHECK_VERSION.ALL;
