@@ -74,19 +74,19 @@ namespace ControlCameraStabilization.ViewModel
         {
             // Step is 1 when the profile uses frame-cam angles and 3 otherwise. With no profile it
             // falls back to 3.
-            get { return (decimal)(SelectedProfile != null && SelectedProfile.IsFrameCamAngleCoreVersion ? 1 : 3); }
+            get { return SelectedProfile != null && SelectedProfile.IsFrameCamAngleCoreVersion ? 1 : 3; }
         }
 
         public decimal  MinEndstopLimit
         {
             // The same profile flag chooses between the frame-cam angle range and the encoder
             // range. With no profile the encoder range is used.
-            get { return (decimal)(SelectedProfile != null && SelectedProfile.IsFrameCamAngleCoreVersion ? GlobalSettings.MinFrameCamAngle : GlobalSettings.MinEncoderLimit); }
+            get { return SelectedProfile != null && SelectedProfile.IsFrameCamAngleCoreVersion ? GlobalSettings.MinFrameCamAngle : GlobalSettings.MinEncoderLimit; }
         }
 
         public decimal MaxEndstopLimit
         {
-            get { return (decimal)(SelectedProfile != null && SelectedProfile.IsFrameCamAngleCoreVersion ? GlobalSettings.MaxFrameCamAngle : GlobalSettings.MaxEncoderLimit); }
+            get { return SelectedProfile != null && SelectedProfile.IsFrameCamAngleCoreVersion ? GlobalSettings.MaxFrameCamAngle : GlobalSettings.MaxEncoderLimit; }
         }
 
     #endregion
