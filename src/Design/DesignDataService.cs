@@ -154,11 +154,9 @@ namespace ControlCameraStabilization.Design
         /// </summary>
         private ProfileData LoadDesingeData()
         {
-            // Held in a local and assigned to Follow_Deadband further down.
-            decimal Follow_Deadband_ = 5;
             // All notch and low-pass filters are disabled with zero frequency and width, so the
             // sample profile applies no filtering.
-            ProfileData d = new ProfileData
+            return new ProfileData
             {
                 // ROLL
                 Roll_P = 40,
@@ -239,7 +237,7 @@ namespace ControlCameraStabilization.Design
 
                 Follow_Yaw_Offset = 2,
                 Follow_Yaw_Speed = 12,
-                Follow_Deadband = Follow_Deadband_,
+                Follow_Deadband = 5,
                 Follow_Expo_Curve = 2,
 
                 // Filters
@@ -288,8 +286,6 @@ namespace ControlCameraStabilization.Design
                 RC_Deadband_Sub_Trim = 15,
                 RC_Expo_Curve_Sub_Trim = 0
             };
-
-            return d;
         }
 
         public void WRITE_EEPROM_PAGE(byte[] eeprom_page, Action<bool, Exception> callback)
