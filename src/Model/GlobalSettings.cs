@@ -67,14 +67,13 @@ namespace ControlCameraStabilization.Model
             try
             {
                 // Read from the application directory; a missing file silently keeps the defaults.
-                string strPath = "ZenviTia Control.xml";
-                string profilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strPath);
-                if (File.Exists(profilePath))
+                string settingsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviTia Control.xml");
+                if (File.Exists(settingsPath))
                 {
                     XmlDocument Xml = new XmlDocument();
-                    Xml.Load(profilePath);
-                    XmlNodeList xmlProfileList = Xml.SelectNodes("/MaximaSettings");
-                    foreach (XmlNode xmlNode in xmlProfileList)
+                    Xml.Load(settingsPath);
+                    XmlNodeList xmlSettingsList = Xml.SelectNodes("/MaximaSettings");
+                    foreach (XmlNode xmlNode in xmlSettingsList)
                     {
                         // A missing element returns null and throws NullReferenceException, which
                         // the catch turns into an error dialog; values read before that point stay
@@ -106,25 +105,24 @@ namespace ControlCameraStabilization.Model
         {
             try
             {
-                string strPath = "ZenviTia Control.xml";
-                string profilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strPath);
-                if (File.Exists(profilePath))
+                string settingsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviTia Control.xml");
+                if (File.Exists(settingsPath))
                 {
                     XmlDocument Xml = new XmlDocument();
-                    Xml.Load(profilePath);
-                    XmlNodeList xmlProfileList = Xml.SelectNodes("/MaximaSettings");
-                    foreach (XmlNode xmlNode in xmlProfileList)
+                    Xml.Load(settingsPath);
+                    XmlNodeList xmlSettingsList = Xml.SelectNodes("/MaximaSettings");
+                    foreach (XmlNode xmlNode in xmlSettingsList)
                     {
                         // Unlike the PID limits, these switches come from a SystemSettings element
                         // beside value.
-                        XmlElement xPid = xmlNode["SystemSettings"];
+                        XmlElement xSystem = xmlNode["SystemSettings"];
                         // A failed bool.TryParse sets the switch to false; only "True" or "False"
                         // in any case parse.
-                        bool.TryParse(xPid["DisableVersionChecks"].InnerText, out GlobalSettings.DisableVersionChecks);
-                        bool.TryParse(xPid["ShowCmdInLog"].InnerText, out GlobalSettings.ShowCmdInLog);
-                        bool.TryParse(xPid["EnableFirmwareDowngrade"].InnerText, out GlobalSettings.EnableFirmwareDowngrade);
-                        bool.TryParse(xPid["EnableFollowModeMix"].InnerText, out GlobalSettings._EnableFollowModeMix);
-                        bool.TryParse(xPid["DisableBatteryLevelCheck"].InnerText, out GlobalSettings._DisableBatteryLevelCheck);
+                        bool.TryParse(xSystem["DisableVersionChecks"].InnerText, out GlobalSettings.DisableVersionChecks);
+                        bool.TryParse(xSystem["ShowCmdInLog"].InnerText, out GlobalSettings.ShowCmdInLog);
+                        bool.TryParse(xSystem["EnableFirmwareDowngrade"].InnerText, out GlobalSettings.EnableFirmwareDowngrade);
+                        bool.TryParse(xSystem["EnableFollowModeMix"].InnerText, out GlobalSettings._EnableFollowModeMix);
+                        bool.TryParse(xSystem["DisableBatteryLevelCheck"].InnerText, out GlobalSettings._DisableBatteryLevelCheck);
                     }
                 }
             }
