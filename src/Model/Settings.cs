@@ -18,7 +18,7 @@ namespace ControlCameraStabilization.Model
         {
             // Kept under the roaming ApplicationData folder, apart from the session logs in
             // Documents.
-            path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZenviTia Systems", String.Format("zenvitia.settings"));
+            path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZenviTia Systems", "zenvitia.settings");
             StyleIndex = 1;
             ColorIndex = 3;
             TabletWidth = -1.0;
