@@ -42,11 +42,11 @@ namespace ControlCameraStabilization.Model
 
                 GUID = Guid.NewGuid();
 
-                string version = "ZenviTia Control";
+                string programName = "ZenviTia Control";
                 // The time part uses dashes because colons are not allowed in Windows file names.
                 // It only goes down to the second, so two calls in the same second resolve to the
                 // same file.
-                var LogfileName = string.Format("{0} {1}.log", version, DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss"));
+                var LogfileName = string.Format("{0} {1}.log", programName, DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss"));
                 PATH = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ZenviTia Systems", "Log Files", LogfileName);
 
                 if (!File.Exists(PATH))
@@ -58,7 +58,7 @@ namespace ControlCameraStabilization.Model
                 // same second starts that file over.
                 using (var sw = new StreamWriter(PATH))
                 {
-                    sw.WriteLine(PrepareMessage(String.Format("{0} V {1} has been started.", version, Assembly.GetExecutingAssembly().GetName().Version)));
+                    sw.WriteLine(PrepareMessage(String.Format("{0} V {1} has been started.", programName, Assembly.GetExecutingAssembly().GetName().Version)));
                 }
 			}
 			catch(Exception e)
