@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Automation.Peers;
-using Utils = System.Windows.Controls.Primitives.TextBoxBase;
 
 namespace ControlCameraStabilization.ViewModel
 {
