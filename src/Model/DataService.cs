@@ -749,7 +749,7 @@ namespace ControlCameraStabilization.Model
         {
             byte[] data = Exchange(MAXIMA_START, (byte)request, payload, (byte)(request + 0x40));
             if (data.Length == 0 || data[0] != (byte)STATUS_CODE.CMD_STATUS_SUCCESS)
-                throw new Exception(GlobalEnum.GetDescription((STATUS_CODE)(data.Length == 0 ? (int)STATUS_CODE.CMD_STATUS_INVALID_LENGTH : data[0])));
+                throw new Exception(GlobalEnum.GetDescription(data.Length == 0 ? STATUS_CODE.CMD_STATUS_INVALID_LENGTH : (STATUS_CODE)data[0]));
             return data.Skip(1).ToArray();
         }
 
