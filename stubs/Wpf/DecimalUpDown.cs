@@ -1,5 +1,6 @@
-// Stand-in for the WPF Toolkit's DecimalUpDown: a text field holding a decimal Value, with the
-// members DecimalUpDownInputBehavior uses (Text, Background and the input events of a TextBox).
+// Stand-in for DecimalUpDown of the Extended WPF Toolkit (its early releases, whose namespace was
+// Microsoft.Windows.Controls): a text field holding a decimal Value, with the members
+// DecimalUpDownInputBehavior uses (Text, Background and the input events of a TextBox).
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-// Stand-in for Fluent.ComboBox of the Fluent ribbon library: a plain WPF combo box, which is all
+// Stand-in for Fluent.ComboBox of the Fluent.Ribbon library: a plain WPF combo box, which is all
 // MainWindowVM.cmbThemes_SelectionChanged reads of it (SelectedIndex).
 namespace Fluent
 {
