@@ -66,7 +66,7 @@ namespace ControlCameraStabilization.Controls
 
             if (!Allow)
             {
-                if (GlobalSettings._PanAvailable && newValue != null)
+                if (GlobalSettings.PanAvailable && newValue != null)
                     txtValue.Text = ((decimal)newValue).ToString(FormatString);
                 else
                     txtValue.Text = "";

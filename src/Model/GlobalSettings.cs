@@ -46,7 +46,7 @@ namespace ControlCameraStabilization.Model
         public const string ZENVITIA_Firmware = "Firmware";
         public const string ZENVITIA_Log = "Log Files";
         public const string ZENVITIA_Profiles = "Profiles";
-        public static bool _PanAvailable = false;
+        public static bool PanAvailable = false;
 
         public static ZenviTiaMode CurrentZenviTiaMode = ZenviTiaMode.Control;
         public enum ZenviTiaMode { Control, Config };

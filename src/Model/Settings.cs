@@ -66,7 +66,7 @@ namespace ControlCameraStabilization.Model
             }
         }
 
-        public void LoadProfile()
+        public void LoadSetting()
         {
             try
             {

@@ -40,10 +40,10 @@ namespace ControlCameraStabilization.ViewModel
         {
             get {
 
-                return GlobalSettings._PanAvailable;
+                return GlobalSettings.PanAvailable;
             }
             set {
-                GlobalSettings._PanAvailable = value;
+                GlobalSettings.PanAvailable = value;
                 this.NotifyPropertyChanged(() => this.PanAvailable);
             }
         }

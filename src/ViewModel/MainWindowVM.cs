@@ -143,7 +143,7 @@ namespace ControlCameraStabilization.ViewModel
       setting = new Settings();
       // Settings are loaded before the properties below are set, because their setters write back
       // into this object once it exists.
-      setting.LoadProfile();
+      setting.LoadSetting();
 
       // передаем настройки интерфейсу
       // COM порт
@@ -238,8 +238,8 @@ namespace ControlCameraStabilization.ViewModel
       #endregion
       #region EEPROM
       this.OPEN_FILE_RESTORE_EPROMCommand = new RelayCommand(this.OPEN_FILE_RESTORE_EPROM);
-      this.OPEN_FILE_U27_RESTORE_EPROMCommnad = new RelayCommand(this.RESTORE_EEPROM_U7_FROM_U27);
-      this.OPEN_FILE_U27_BACKUP_EPROMCommnad = new RelayCommand(this.BACKUP_EEPROM_U7_TO_U27);
+      this.RESTORE_EEPROM_U7_FROM_U27Command = new RelayCommand(this.RESTORE_EEPROM_U7_FROM_U27);
+      this.BACKUP_EEPROM_U7_TO_U27Command = new RelayCommand(this.BACKUP_EEPROM_U7_TO_U27);
       this.SAVE_FILE_CREATE_EPROMCommand = new RelayCommand(this.SAVE_FILE_CREATE_EPROM);
       #endregion
       #region Update
@@ -1057,11 +1057,11 @@ namespace ControlCameraStabilization.ViewModel
     {
       get
       {
-        return GlobalSettings._PanAvailable;
+        return GlobalSettings.PanAvailable;
       }
       set
       {
-        GlobalSettings._PanAvailable = value;
+        GlobalSettings.PanAvailable = value;
         NotifyPropertyChanged(() => PanAvailable);
       }
     }
@@ -1506,9 +1506,9 @@ namespace ControlCameraStabilization.ViewModel
 
     public GalaSoft.MvvmLight.Command.RelayCommand SAVE_FILE_CREATE_EPROMCommand { get; private set; }
 
-    public GalaSoft.MvvmLight.Command.RelayCommand OPEN_FILE_U27_RESTORE_EPROMCommnad { get; private set; }
+    public GalaSoft.MvvmLight.Command.RelayCommand RESTORE_EEPROM_U7_FROM_U27Command { get; private set; }
 
-    public GalaSoft.MvvmLight.Command.RelayCommand OPEN_FILE_U27_BACKUP_EPROMCommnad { get; private set; }
+    public GalaSoft.MvvmLight.Command.RelayCommand BACKUP_EEPROM_U7_TO_U27Command { get; private set; }
 
     public GalaSoft.MvvmLight.Command.RelayCommand UpdateFirmwareCommand { get; private set; }
 

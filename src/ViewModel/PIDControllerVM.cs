@@ -30,10 +30,10 @@ namespace ControlCameraStabilization.ViewModel
         /// </summary>
         public bool PanAvailable
         {
-            get { return GlobalSettings._PanAvailable; }
+            get { return GlobalSettings.PanAvailable; }
             set
             {
-                GlobalSettings._PanAvailable = value;
+                GlobalSettings.PanAvailable = value;
                 NotifyPropertyChanged(() => PanAvailable);
             }
 

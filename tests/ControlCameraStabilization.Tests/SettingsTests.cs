@@ -17,14 +17,14 @@ namespace ControlCameraStabilization.Tests
             {
                 if (before != null) File.Delete(file);
                 Settings loaded = new Settings();
-                loaded.LoadProfile();
+                loaded.LoadSetting();
                 Assert.Equal("COM1", loaded.MaximaPort);
                 Assert.Equal(1, loaded.StyleIndex);
 
                 Settings saved = new Settings("/dev/pts/7", 2, 5) { TabletWidth = 800, TabletHeight = 600 };
                 saved.SaveSetting();
 
-                loaded.LoadProfile();
+                loaded.LoadSetting();
                 Assert.Equal("/dev/pts/7", loaded.MaximaPort);
                 Assert.Equal(2, loaded.StyleIndex);
                 Assert.Equal(5, loaded.ColorIndex);
