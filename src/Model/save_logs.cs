@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows;
-using Directory = System.IO.Directory;
-using DateTime = System.DateTime;
-using File = System.IO.File;
-using Assembly = System.Reflection.Assembly;
+using System.Reflection;
 
 namespace ControlCameraStabilization.Model
 {
